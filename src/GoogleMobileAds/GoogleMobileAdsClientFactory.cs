@@ -1,6 +1,5 @@
 using GoogleMobileAds.Api;
 using GoogleMobileAds.Common;
-using GoogleMobileAds.MiniJSON;
 
 namespace GoogleMobileAds
 {
