@@ -72,9 +72,12 @@ public static class Program
 		return Directory.Exists(d) ? Directory.GetFiles(d).Where(f => !f.EndsWith("PlayerPrefs.txt")).ToArray() : new string[0];
 	}
 
+	/// <summary>An active object by name; "name#2" is the second active object of that name.</summary>
 	static GameObject Find(string name)
 	{
-		GameObject g = GameObject.Find(name);
+		string[] n = name.Split('#');
+		int k = n.Length > 1 && int.TryParse(n[1], out int v) ? v : 1;
+		GameObject g = Host.FindAll(n[0]).Where(o => o.activeInHierarchy).Skip(k - 1).FirstOrDefault();
 		if (g == null) Console.WriteLine("? no active object named " + name);
 		return g;
 	}

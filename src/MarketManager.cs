@@ -32,8 +32,7 @@ public class MarketManager : MonoBehaviour {
     {
         Instance = this;
 
-        // A player with no saved balance starts with this large default, not zero.
-        iCoins = PlayerPrefs.GetInt("Coins", 99998888);
+        iCoins = PlayerPrefs.GetInt("Coins", 0);
 
         tCoins.text = iCoins.ToString();
 

@@ -62,8 +62,8 @@ public class RobotMove : MonoBehaviour {
 			else
 				rbFisica.AddForce((v2PosicionMouse-rbFisica.position) * fFactor, ForceMode2D.Impulse);
 
-            // The angle is measured from the world origin, not from the robot.
-            float Angulo = Mathf.Atan2(v2PosicionMouse.y, v2PosicionMouse.x) * Mathf.Rad2Deg;
+            // The angle is measured from the robot toward the tap.
+            float Angulo = Mathf.Atan2(v2PosicionMouse.y - rbFisica.position.y, v2PosicionMouse.x - rbFisica.position.x) * Mathf.Rad2Deg;
             // Subtracting 270 turns the flame sprite to match the launch direction.
             goLlama.transform.rotation = Quaternion.AngleAxis(Angulo - 270, Vector3.forward);
 			goLlama.SetActive (true);

@@ -87,6 +87,8 @@ namespace UnityEngine
 		/// <summary>Any object of the scene by name, active or not.</summary>
 		public static GameObject FindAny(string name) { return objects.FirstOrDefault(g => g.name == name && !g.destroyed); }
 
+		public static GameObject[] FindAll(string name) { return objects.Where(g => g.name == name && !g.destroyed).ToArray(); }
+
 		public static void LoadFirstScene(string name) { LoadScene(name); }
 
 		internal static void RequestLoad(string name) { pendingScene = name; }
