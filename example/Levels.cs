@@ -20,7 +20,7 @@ public static partial class Scenes
 		music.AddComponent<MusicManager>().MusicaInicial = "Level1";
 		Go("MarketSprites").AddComponent<MarketSprites>();
 		Go("Top").At(0, 14).AddComponent<PlayArea>();
-		Go("Bottom").At(0, -6).AddComponent<PlayArea>();
+		Go("Bottom").At(0, level.EndsWith("21") ? -40 : -6).AddComponent<PlayArea>();
 
 		// The player's robot, its arms, flame, shield and clothes.
 		SpriteRenderer body = Sprite("Player", null, "RobotBody", tag: "Player");
@@ -162,6 +162,17 @@ public static partial class Scenes
 		actual.psStar1 = Img("BestStar1", canvas); actual.psStar2 = Img("BestStar2", canvas); actual.psStar3 = Img("BestStar3", canvas);
 		actual.sprSprite = Spr("Star");
 
-		if (level == "0101") Go("LoadScenceVideo").AddComponent<LoadScenceVideo>();
+		// Screen fitting and the level's edges.
+		Sprite("Background").gameObject.AddComponent<Background_Resize>();
+		GameObject.Find("Light").AddComponent<LightsOn>();
+		PositionBordes bordes = Go("Bordes").AddComponent<PositionBordes>();
+		bordes.goTop = Go("BordeTop").transform; bordes.goBottom = Go("BordeBottom").transform;
+		bordes.goLeft = Go("BordeLeft").transform; bordes.goRight = Go("BordeRight").transform;
+		bordes.bxLeft = bordes.goLeft.gameObject.AddComponent<BoxCollider2D>();
+		bordes.bxRight = bordes.goRight.gameObject.AddComponent<BoxCollider2D>();
+		Paredes paredes = Go("Paredes").AddComponent<Paredes>();
+		paredes.tLeftTransform = Go("ParedLeft").transform; paredes.tRightTransform = Go("ParedRight").transform;
+
+		Contents(level, player);
 	}
 }

@@ -51,6 +51,9 @@ public static partial class Scenes
 		GameObject canvas = Ui("Canvas");
 		MenuManager menu = Go("MenuManager").AddComponent<MenuManager>();
 		menu.goPlay = Ui("Play", canvas);
+		menu.goPlay.AddComponent<ButtonAnimation>();
+		Label("TapToPlay", canvas, "PLAY").gameObject.AddComponent<Blink>();
+		GameObject.Find("Main Camera").AddComponent<Fix_Horizontal>();
 		menu.goPanel = Ui("PopUpExit", canvas, false);
 		if (GameObject.FindWithTag("MenuMusic") == null)
 		{
@@ -133,6 +136,13 @@ public static partial class Scenes
 		unlock.tStarsExtra = Label("StarsUnlockExtra", P(4));
 		Go("WorldTotalStars").AddComponent<WorldTotalStars>().tWorldTotalStars = Label("TotalStars", canvas);
 		Toggles(canvas);
+		Ui("TeleportPlanets", canvas).AddComponent<Teleport_Planets>().v3Scale = Vector3.one;
+		RotateAroundNoGame moon = Sprite("PlanetMoon").gameObject.At(0, 2).AddComponent<RotateAroundNoGame>();
+		moon.tTarget = P(1).transform; moon.iSpeed = 45;
+		GameObject ship = Sprite("Ship").gameObject.At(0, -3);
+		ship.AddComponent<Rigidbody2D>().isKinematic = true;
+		MoveUpDownNoGame bob = ship.AddComponent<MoveUpDownNoGame>();
+		bob.fDirecciony = 0.5f; bob.fTiempoGiro = 0.5f;
 	}
 
 	static void World(string world)

@@ -36,7 +36,7 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Object> toDestroy = new List<Object>();
 		internal static List<(float, Object)> delayedDestroy = new List<(float, Object)>();
-		internal static List<(Collider2D, Collider2D)> contacts = new List<(Collider2D, Collider2D)>();
+		internal static List<(Collider2D, Collider2D, bool)> contacts = new List<(Collider2D, Collider2D, bool)>();
 		internal static Dictionary<Renderer, bool> visible = new Dictionary<Renderer, bool>();
 		internal static bool loading;
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -250,7 +250,7 @@ namespace UnityEngine
 			{
 				Time.fixedAccumulator -= Time.fixedDeltaTime;
 				Physics2D.Step(Time.fixedDeltaTime);
-				foreach ((Collider2D a, Collider2D b) in contacts.ToList()) Contact(a, b, "Stay");
+				foreach ((Collider2D a, Collider2D b, bool trigger) in contacts.ToList()) Contact(a, b, "Stay", trigger);
 				foreach (MonoBehaviour b in Running()) Call(b, "FixedUpdate");
 			}
 			Time.time += Time.deltaTime;
@@ -315,22 +315,27 @@ namespace UnityEngine
 		{
 			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
 			if (ca == null || cb == null) { Print("[physics] " + a.name + " or " + b.name + " has no collider"); return; }
-			if (!contacts.Contains((ca, cb))) contacts.Add((ca, cb));
-			Contact(ca, cb, "Enter");
+			bool trigger = ca.isTrigger || cb.isTrigger;
+			contacts.RemoveAll(p => p.Item1 == ca && p.Item2 == cb);
+			contacts.Add((ca, cb, trigger));
+			Contact(ca, cb, "Enter", trigger);
 		}
 
 		public static void Part(GameObject a, GameObject b)
 		{
 			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
 			if (ca == null || cb == null) return;
-			contacts.Remove((ca, cb));
-			Contact(ca, cb, "Exit");
+			// The contact ends as it began, a trigger or a collision, whatever the colliders became meanwhile.
+			int i = contacts.FindIndex(p => p.Item1 == ca && p.Item2 == cb);
+			if (i < 0) return;
+			bool trigger = contacts[i].Item3;
+			contacts.RemoveAt(i);
+			Contact(ca, cb, "Exit", trigger);
 		}
 
-		static void Contact(Collider2D a, Collider2D b, string phase)
+		static void Contact(Collider2D a, Collider2D b, string phase, bool trigger)
 		{
 			if (!a.enabled || !b.enabled || a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) return;
-			bool trigger = a.isTrigger || b.isTrigger;
 			Send(a, b, phase, trigger);
 			if (!b.destroyed && !a.destroyed) Send(b, a, phase, trigger);
 		}
