@@ -196,15 +196,16 @@ public static partial class Scenes
 		move.goLlama.AddComponent<Llama>();
 	}
 
-	static GameObject Teeth(GameObject boss, Func<int, Rigidbody2D> set)
+	static Rigidbody2D[] Teeth(GameObject boss)
 	{
-		for (int i = 1; i <= 3; i++)
+		Rigidbody2D[] teeth = new Rigidbody2D[3];
+		for (int i = 0; i < 3; i++)
 		{
-			GameObject tooth = Body("Tooth" + i, i - 2, 6.5f, parent: boss);
+			GameObject tooth = Body("Tooth" + (i + 1), i - 1, 6.5f, parent: boss);
 			tooth.AddComponent<FinalBossTooth>();
-			set(i);
+			teeth[i] = tooth.GetComponent<Rigidbody2D>();
 		}
-		return boss;
+		return teeth;
 	}
 
 	static GameObject[] Minions(GameObject boss, GameObject player, int n)
@@ -223,9 +224,8 @@ public static partial class Scenes
 	{
 		GameObject boss = Body("FinalBoss", 0, 7, trigger: true);
 		FinalBossControl control = boss.AddComponent<FinalBossControl>();
-		Teeth(boss, i => i == 1 ? control.gotooth1 = GameObject.Find("Tooth1").GetComponent<Rigidbody2D>()
-			: i == 2 ? control.gotooth2 = GameObject.Find("Tooth2").GetComponent<Rigidbody2D>()
-			: control.gotooth3 = GameObject.Find("Tooth3").GetComponent<Rigidbody2D>());
+		Rigidbody2D[] teeth = Teeth(boss);
+		control.gotooth1 = teeth[0]; control.gotooth2 = teeth[1]; control.gotooth3 = teeth[2];
 		control.goLegs = Sprite("FinalBossLegs").gameObject.At(0, 6);
 		control.goLegs.AddComponent<PolygonCollider2D>();
 		control.goRobot = player;
@@ -258,9 +258,8 @@ public static partial class Scenes
 	{
 		GameObject boss = Body("FinalBoss2", 0, -12, trigger: true);
 		FinalBossRound2Control control = boss.AddComponent<FinalBossRound2Control>();
-		Teeth(boss, i => i == 1 ? control.gotooth1 = GameObject.Find("Tooth1").GetComponent<Rigidbody2D>()
-			: i == 2 ? control.gotooth2 = GameObject.Find("Tooth2").GetComponent<Rigidbody2D>()
-			: control.gotooth3 = GameObject.Find("Tooth3").GetComponent<Rigidbody2D>());
+		Rigidbody2D[] teeth = Teeth(boss);
+		control.gotooth1 = teeth[0]; control.gotooth2 = teeth[1]; control.gotooth3 = teeth[2];
 		control.goLegs = Sprite("FinalBossLegs").gameObject.At(0, -13);
 		control.goLegs.AddComponent<PolygonCollider2D>();
 		control.sLegsGiran = control.goLegs.AddComponent<FinalBossLegs>();
@@ -315,9 +314,8 @@ public static partial class Scenes
 		GameObject boss = Body("FinalBoss3", 0, 7, trigger: true, circle: true, kinematic: false);
 		boss.AddComponent<BoxCollider2D>().isTrigger = true;
 		FinalBossRound3Control control = boss.AddComponent<FinalBossRound3Control>();
-		Teeth(boss, i => i == 1 ? control.gotooth1 = GameObject.Find("Tooth1").GetComponent<Rigidbody2D>()
-			: i == 2 ? control.gotooth2 = GameObject.Find("Tooth2").GetComponent<Rigidbody2D>()
-			: control.gotooth3 = GameObject.Find("Tooth3").GetComponent<Rigidbody2D>());
+		Rigidbody2D[] teeth = Teeth(boss);
+		control.gotooth1 = teeth[0]; control.gotooth2 = teeth[1]; control.gotooth3 = teeth[2];
 		control.rbRobot = player.GetComponent<Rigidbody2D>();
 		control.goLegs = Sprite("FinalBossLegs").gameObject;
 		control.goLegs.AddComponent<PolygonCollider2D>();
