@@ -338,9 +338,9 @@ public class JobTests
 			Assert.True(Printed("[ads] banner created"));
 			Assert.True(Printed("[ads] banner hide"));
 		}
-		using (World w = new World(Prefs(("isPro", 1))))
+		using (World w = new World())
 		{
-			w.In("0102").Do("move Player 0 -20", "wait 1.5");
+			w.BuyPro().Restart().In("0102").Do("move Player 0 -20", "wait 1.5");
 			Assert.False(Printed("[ads] banner"));
 			Assert.Null(Admobs.instancia);
 		}

@@ -67,9 +67,9 @@ public class RuleTests
 			Assert.True(Printed("[chartboost] interstitial"));
 			Assert.Equal(0, Pref("Show Interstitial"));
 		}
-		using (World w = new World(Prefs(("Show Interstitial", 2), ("isPro", 1))))
+		using (World w = new World(Prefs(("Show Interstitial", 2))))
 		{
-			Complete(w, "0102");
+			Complete(w.BuyPro().Restart(), "0102");
 			Assert.False(Printed("[chartboost] interstitial"));
 			Assert.False(Printed("[ads]"));
 		}
@@ -123,9 +123,9 @@ public class RuleTests
 	[Fact]
 	public void Stars_unlock_planets_for_a_pro_player()
 	{
-		using (World w = new World(Prefs(("isPro", 1), ("01TotalStars", 50), ("02TotalStars", 10))))
+		using (World w = new World(Prefs(("01TotalStars", 50), ("02TotalStars", 10))))
 		{
-			w.In("Planets");
+			w.BuyPro();
 			Assert.True(Obj("02").GetComponent<Button>().interactable);
 			Assert.False(Active("Lock2"));
 			Assert.True(Active("Circle2"));

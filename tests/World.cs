@@ -22,7 +22,7 @@ public class World : IDisposable
 
 	public World(Dictionary<string, int> prefs = null)
 	{
-		foreach (KeyValuePair<FieldInfo, object> f in initial) f.Key.SetValue(null, f.Value);
+		ResetStatics();
 		Host.Out = null;
 		Application.persistentDataPath = Data;
 		PlayerPrefs.DeleteAll();
@@ -32,6 +32,28 @@ public class World : IDisposable
 			PlayerPrefs.Save();
 		}
 		Program.Start();
+	}
+
+	static void ResetStatics()
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in initial) f.Key.SetValue(null, f.Value);
+	}
+
+	/// <summary>Quits, then starts the program again on the same saved data, as the player's next run.</summary>
+	public World Restart()
+	{
+		Do("quit");
+		ResetStatics();
+		Program.Start();
+		return this;
+	}
+
+	/// <summary>Buys the pro version from the world map, the market paying as only a test can make it.</summary>
+	public World BuyPro()
+	{
+		In("Planets");
+		Soomla.Store.SoomlaStore.PayNextPurchase();
+		return Do("click LevelManager BuyElementPurchase", "wait 0.1");
 	}
 
 	/// <summary>Runs the player's commands, as typed at the start.</summary>
