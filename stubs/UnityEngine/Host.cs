@@ -69,6 +69,7 @@ namespace UnityEngine
 			contacts.Clear(); visible.Clear(); scenes.Clear(); sceneOrder.Clear(); Printed.Clear();
 			pendingScene = null; loading = false; Quit = false;
 			Time.Reset(); Input.Clear(); Application.loadedLevelName = ""; PlayerPrefs.Load();
+			Random.rng = new System.Random(1);
 		}
 
 		public static void RegisterScene(string name, Action build)
