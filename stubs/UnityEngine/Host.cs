@@ -387,7 +387,8 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized) continue;
+					// As the engine serializes them: the scripts' public fields and the built-in components' state.
+					if (f.IsNotSerialized || (!f.IsPublic && f.DeclaringType.Assembly != typeof(Object).Assembly)) continue;
 					object v = f.GetValue(from);
 					if (v is Object o && map.TryGetValue(o, out object m)) v = m;
 					else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
