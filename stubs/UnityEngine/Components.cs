@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5, fieldOfView = 60;
-		public bool orthographic = true;
 		public static Camera main
 		{
 			get { return Host.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy && !g.destroyed).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
@@ -54,7 +53,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 
 	public class LineRenderer : Renderer
@@ -82,16 +80,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake;
-		public bool isPlaying { get; private set; }
-		public void Play()
-		{
-			isPlaying = true;
-			Host.Print("[audio] " + name + " plays " + (clip == null ? "nothing" : clip.name));
-		}
-		public void PlayOneShot(AudioClip c) { Host.Print("[audio] " + name + " plays " + (c == null ? "nothing" : c.name)); }
-		public void Stop() { isPlaying = false; }
+		public float volume = 1;
+		public void Play() { Host.Print("[audio] " + name + " plays " + (clip == null ? "nothing" : clip.name)); }
+		public void Stop() { }
 	}
 
 	public enum ForceMode2D { Force, Impulse }
@@ -99,8 +90,9 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float angularVelocity, mass = 1, drag, angularDrag = 0.05f, gravityScale = 1;
-		public bool isKinematic, fixedAngle;
+		public float angularVelocity, mass = 1, drag;
+		public bool isKinematic;
+		const float AngularDrag = 0.05f;
 
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
 		public float rotation { get { return transform.eulerAngles.z; } set { transform.eulerAngles = new Vector3(0, 0, value); } }
@@ -120,7 +112,7 @@ namespace UnityEngine
 		{
 			if (isKinematic || !gameObject.activeInHierarchy) return;
 			velocity *= Mathf.Clamp01(1 - drag * dt);
-			angularVelocity *= Mathf.Clamp01(1 - angularDrag * dt);
+			angularVelocity *= Mathf.Clamp01(1 - AngularDrag * dt);
 			transform.position += (Vector3)(velocity * dt);
 			if (angularVelocity != 0) rotation = rotation + angularVelocity * dt;
 		}
@@ -129,7 +121,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 		public Rigidbody2D attachedRigidbody
 		{
 			get
@@ -139,7 +130,7 @@ namespace UnityEngine
 			}
 		}
 		internal virtual Vector2 HalfExtents { get { return new Vector2(0.5f, 0.5f); } }
-		internal Vector2 Center { get { return (Vector2)transform.position + offset; } }
+		internal Vector2 Center { get { return (Vector2)transform.position; } }
 		Vector2 Extents { get { Vector3 s = transform.lossyScale; Vector2 h = HalfExtents; return new Vector2(Math.Abs(h.x * s.x), Math.Abs(h.y * s.y)); } }
 
 		public bool OverlapPoint(Vector2 p)
@@ -178,7 +169,7 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		internal override Vector2 HalfExtents { get { return size / 2; } }
 	}
 
@@ -192,18 +183,17 @@ namespace UnityEngine
 
 	public class Collision2D
 	{
-		public Collider2D collider, otherCollider;
+		public Collider2D collider;
 		public Vector2 relativeVelocity;
 		internal Collision2D(Collider2D other, Collider2D self)
 		{
-			collider = other; otherCollider = self;
+			collider = other;
 			Vector2 vo = other.attachedRigidbody != null ? other.attachedRigidbody.velocity : Vector2.zero;
 			Vector2 vs = self.attachedRigidbody != null ? self.attachedRigidbody.velocity : Vector2.zero;
 			relativeVelocity = vo - vs;
 		}
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public class HingeJoint2D : Behaviour
@@ -215,10 +205,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
-		public float fraction;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public static implicit operator bool(RaycastHit2D h) { return h.collider != null; }
 	}
 
 	public static class Physics2D
@@ -232,11 +218,10 @@ namespace UnityEngine
 			{
 				if (!c.enabled) continue;
 				float t = c.Cross(start, end);
-				if (t >= 0 && t < bestT) { bestT = t; best = new RaycastHit2D { collider = c, fraction = t, point = start + (end - start) * t }; }
+				if (t >= 0 && t < bestT) { bestT = t; best = new RaycastHit2D { collider = c }; }
 			}
 			return best;
 		}
-		public static RaycastHit2D Linecast(Vector2 start, Vector2 end) { return Linecast(start, end, ~0); }
 
 		internal static void Step(float dt)
 		{

@@ -13,20 +13,17 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string name;
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal float waitUntil = -1;
-		internal bool endOfFrame, nextFrame, done;
-		internal Coroutine waitFor;
+		internal bool endOfFrame, nextFrame;
 	}
 
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
+	public class WaitForEndOfFrame { }
 
 	/// <summary>The host's side of the engine: the example and the tests build scenes and feed input through it.</summary>
 	public static class Host
@@ -35,7 +32,6 @@ namespace UnityEngine
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Object> toDestroy = new List<Object>();
-		internal static List<(float, Object)> delayedDestroy = new List<(float, Object)>();
 		internal static List<(Collider2D, Collider2D, bool)> contacts = new List<(Collider2D, Collider2D, bool)>();
 		internal static Dictionary<Renderer, bool> visible = new Dictionary<Renderer, bool>();
 		internal static bool loading;
@@ -65,7 +61,7 @@ namespace UnityEngine
 		/// <summary>Forgets the whole world: objects, scenes, time, input and statics of the stand-ins.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear(); delayedDestroy.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear();
 			contacts.Clear(); visible.Clear(); scenes.Clear(); sceneOrder.Clear(); Printed.Clear();
 			pendingScene = null; loading = false; Quit = false;
 			Time.Reset(); Input.Clear(); Application.loadedLevelName = ""; PlayerPrefs.Load();
@@ -186,8 +182,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e, string name)
 		{
-			Coroutine c = new Coroutine { owner = owner, name = name };
-			c.stack.Push(e);
+			Coroutine c = new Coroutine { owner = owner, name = name, routine = e };
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -195,25 +190,16 @@ namespace UnityEngine
 
 		static void Step(Coroutine c)
 		{
-			c.waitUntil = -1; c.endOfFrame = false; c.nextFrame = false; c.waitFor = null;
-			while (c.stack.Count > 0)
-			{
-				IEnumerator e = c.stack.Peek();
-				bool more;
-				try { more = e.MoveNext(); }
-				catch (Exception ex) { Print("[exception] coroutine of " + c.owner.GetType().Name + ": " + ex); more = false; c.stack.Clear(); break; }
-				if (!coroutines.Contains(c)) return;
-				if (!more) { c.stack.Pop(); continue; }
-				object y = e.Current;
-				if (y is IEnumerator inner) { c.stack.Push(inner); continue; }
-				if (y is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
-				else if (y is WaitForEndOfFrame) c.endOfFrame = true;
-				else if (y is Coroutine other) c.waitFor = other;
-				else c.nextFrame = true;
-				return;
-			}
-			c.done = true;
-			coroutines.Remove(c);
+			c.waitUntil = -1; c.endOfFrame = false; c.nextFrame = false;
+			bool more;
+			try { more = c.routine.MoveNext(); }
+			catch (Exception ex) { Print("[exception] coroutine of " + c.owner.GetType().Name + ": " + ex); more = false; }
+			if (!coroutines.Contains(c)) return;
+			if (!more) { coroutines.Remove(c); return; }
+			object y = c.routine.Current;
+			if (y is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
+			else if (y is WaitForEndOfFrame) c.endOfFrame = true;
+			else c.nextFrame = true;
 		}
 
 		static void RunCoroutines(bool endOfFrame)
@@ -222,7 +208,7 @@ namespace UnityEngine
 			{
 				if (!coroutines.Contains(c) || c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) continue;
 				bool ready = endOfFrame ? c.endOfFrame
-					: c.nextFrame || (c.waitUntil >= 0 && Time.time >= c.waitUntil) || (c.waitFor != null && c.waitFor.done);
+					: c.nextFrame || (c.waitUntil >= 0 && Time.time >= c.waitUntil);
 				if (ready) Step(c);
 			}
 		}
@@ -267,8 +253,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Running()) if (b.started) Call(b, "LateUpdate");
 			CheckVisibility();
 			RunCoroutines(true);
-			foreach ((float at, Object o) d in delayedDestroy.ToList())
-				if (Time.time >= d.at) { delayedDestroy.Remove(d); toDestroy.Add(d.o); }
 			while (toDestroy.Count > 0) { Object o = toDestroy[0]; toDestroy.RemoveAt(0); DestroyNow(o); }
 			Input.EndFrame();
 			// A load asked for while a scene loads replaces that scene before its first frame.
@@ -355,9 +339,7 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject copy = CloneTree(src, map);
 			foreach (KeyValuePair<object, object> p in map.ToList())
-				if (p.Key is Component c && !(c is Transform)) CopyFields(c, (Component)p.Value, map);
-			foreach (KeyValuePair<object, object> p in map.ToList())
-				if (p.Key is Transform t) CopyFields(t, (Transform)p.Value, map);
+				if (p.Key is Component c) CopyFields(c, p.Value, map);
 			if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation.Value; }
 			if (!loading) foreach (GameObject g in copy.Subtree().ToList()) if (g.activeInHierarchy) Activate(g);
 			return original is GameObject ? copy : (Object)map[original];

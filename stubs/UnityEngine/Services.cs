@@ -62,11 +62,9 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int def) { return values.TryGetValue(key, out object v) && v is int i ? i : def; }
-		public static float GetFloat(string key, float def) { return values.TryGetValue(key, out object v) && v is float f ? f : def; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string def) { return values.TryGetValue(key, out object v) && v is string s ? s : def; }
 		public static void SetInt(string key, int v) { values[key] = v; }
-		public static void SetFloat(string key, float v) { values[key] = v; }
 		public static void SetString(string key, string v) { values[key] = v; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
@@ -75,7 +73,7 @@ namespace UnityEngine
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllLines(FilePath, values.Select(p => p.Key + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"
+			File.WriteAllLines(FilePath, values.Select(p => p.Key + "\t" + (p.Value is int ? "i" : "s") + "\t"
 				+ Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
 		}
 
@@ -87,8 +85,7 @@ namespace UnityEngine
 			{
 				string[] f = line.Split('\t');
 				if (f.Length < 3) continue;
-				values[f[0]] = f[1] == "i" ? int.Parse(f[2], CultureInfo.InvariantCulture)
-					: f[1] == "f" ? float.Parse(f[2], CultureInfo.InvariantCulture) : (object)f[2];
+				values[f[0]] = f[1] == "i" ? int.Parse(f[2], CultureInfo.InvariantCulture) : (object)f[2];
 			}
 		}
 	}
@@ -111,7 +108,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Portrait, LandscapeLeft }
 	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
 	public static class Screen
@@ -140,7 +137,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Device stand-in for the Java bridge: keeps the calls made on it; startActivity prints its intent.</summary>
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public string className;
 		public List<string> calls = new List<string>();
@@ -171,7 +168,6 @@ namespace UnityEngine
 		}
 
 		public override string ToString() { return className; }
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
@@ -179,7 +175,7 @@ namespace UnityEngine
 		public AndroidJavaClass(string className) : base(className) { }
 	}
 
-	public enum TextureFormat { RGB24, RGBA32 }
+	public enum TextureFormat { RGB24 }
 
 	/// <summary>Keeps its pixels; ReadPixels gives blank ones, as there is no renderer. EncodeToPNG writes a real PNG.</summary>
 	public class Texture2D : Object

@@ -4,7 +4,7 @@ namespace UnityEngine
 {
 	public class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition, sizeDelta;
+		public Vector2 anchoredPosition;
 	}
 }
 
@@ -19,13 +19,11 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
 	}
 
 	public class Button : Behaviour
@@ -46,6 +44,5 @@ namespace UnityEngine.EventSystems
 	{
 		public static EventSystem current { get { return Object.FindObjectOfType<EventSystem>(); } }
 		public bool IsPointerOverGameObject() { return false; }
-		public bool IsPointerOverGameObject(int pointerId) { return false; }
 	}
 }
