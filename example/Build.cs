@@ -51,11 +51,11 @@ public static partial class Scenes
 	/// <summary>What every scene holds: the camera, an EventSystem, the audio players, SoundCheck and the fader.</summary>
 	static GameObject Common(string fader = "_GameManager", float cameraSize = 5)
 	{
-		GameObject cam = Go("Main Camera", tag: "MainCamera").At(0, 0);
+		GameObject cam = Go("Main Camera", tag: "MainCamera");
 		cam.transform.position = new Vector3(0, 0, -10);
 		cam.AddComponent<Camera>().orthographicSize = cameraSize;
 		Go("EventSystem").AddComponent<EventSystem>();
-		Go("AudioManager").AddComponent<AudioSource>().gameObject.AddComponent<AudioManager>();
+		new GameObject("AudioManager", typeof(AudioSource), typeof(AudioManager));
 		Go("SoundCheck").AddComponent<SoundCheck>();
 		GameObject f = Ui(fader);
 		f.AddComponent<Image>().color = Color.black;

@@ -96,7 +96,7 @@ public static partial class Scenes
 
 	static void Meteors()
 	{
-		Camera cam = GameObject.Find("Main Camera").GetComponent<Camera>();
+		Camera cam = Camera.main;
 		Meteorito meteor = Meteor("Meteorito", "Meteorito", 0, 12).AddComponent<Meteorito>();
 		meteor.fVelocidad = 3; meteor.cCamara = cam;
 		MeteoritoDown down = Meteor("MeteoritoDown", "Meteorito", 0, 12).AddComponent<MeteoritoDown>();
@@ -305,7 +305,7 @@ public static partial class Scenes
 			GameObject tp = Body(t, -2, -1, trigger: true, circle: true);
 			tp.AddComponent<TeleportControl>().tConnectedTeleport = Go(t + "Exit").At(2, 6).transform;
 			FinalBossRound2TeleportAI ai = tp.AddComponent<FinalBossRound2TeleportAI>();
-			ai.goTop = control.goTop; ai.goBottom = control.goBottom; ai.goCamera = GameObject.Find("Main Camera").transform;
+			ai.goTop = control.goTop; ai.goBottom = control.goBottom; ai.goCamera = Camera.main.transform;
 		}
 	}
 
@@ -333,7 +333,7 @@ public static partial class Scenes
 		FinalBoss3ShieldOvni shieldOvni = shield.AddComponent<FinalBoss3ShieldOvni>();
 		shieldOvni.goBoss = boss; shieldOvni.fEscalaFinal = 2; shieldOvni.fFuerza = 5;
 		control.goShield = shield;
-		control.cCamara = GameObject.Find("Main Camera").GetComponent<Camera>();
+		control.cCamara = Camera.main;
 		control.goMeteorito = Meteor("BossMeteorito", "MeteoritoFollow", 2, 12, false);
 		control.goMeteorito.AddComponent<MeteoritoFollow>().fSpeed = 1;
 		control.goSword = Body("Sword", 0, 9, "Muerte", active: false);

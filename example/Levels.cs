@@ -10,11 +10,10 @@ public static partial class Scenes
 	{
 		GameObject fader = Common();
 		GameObject canvas = Ui("Canvas");
-		GameObject cam = GameObject.Find("Main Camera");
-		foreach (string a in new[] { "AudioRobots", "AudioMiniRobots", "AudioPickUps" }) Go(a).AddComponent<AudioSource>();
-		GameObject.Find("AudioRobots").AddComponent<AudioRobots>();
-		GameObject.Find("AudioMiniRobots").AddComponent<AudioMiniRobots>();
-		GameObject.Find("AudioPickUps").AddComponent<AudioPickUps>();
+		GameObject cam = Camera.main.gameObject;
+		new GameObject("AudioRobots", typeof(AudioSource), typeof(AudioRobots));
+		new GameObject("AudioMiniRobots", typeof(AudioSource), typeof(AudioMiniRobots));
+		new GameObject("AudioPickUps", typeof(AudioSource), typeof(AudioPickUps));
 		GameObject music = Go("Music");
 		music.AddComponent<AudioSource>();
 		music.AddComponent<MusicManager>().MusicaInicial = "Level1";

@@ -53,7 +53,7 @@ public static partial class Scenes
 		menu.goPlay = Ui("Play", canvas);
 		menu.goPlay.AddComponent<ButtonAnimation>();
 		Label("TapToPlay", canvas, "PLAY").gameObject.AddComponent<Blink>();
-		GameObject.Find("Main Camera").AddComponent<Fix_Horizontal>();
+		Camera.main.gameObject.AddComponent<Fix_Horizontal>();
 		menu.goPanel = Ui("PopUpExit", canvas, false);
 		if (GameObject.FindWithTag("MenuMusic") == null)
 		{
@@ -120,7 +120,7 @@ public static partial class Scenes
 			planet.AddComponent<Button>().interactable = i == 1;
 			planet.AddComponent<PlanetObject>();
 			PlanetZoom zoom = planet.AddComponent<PlanetZoom>();
-			zoom.cCamara = Camera.main ?? GameObject.Find("Main Camera").GetComponent<Camera>();
+			zoom.cCamara = Camera.main;
 			zoom.enabled = false;
 		}
 		GameObject P(int i) { return GameObject.Find("0" + i); }
