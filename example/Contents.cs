@@ -182,6 +182,7 @@ public static partial class Scenes
 		foreach (string side in new[] { "Right", "Left" })
 		{
 			GameObject arm = Body("Friend" + side + "Arm", 1.5f, -2, "Arms", false, parent: friend);
+			friend.AddComponent<HingeJoint2D>().connectedBody = arm.GetComponent<Rigidbody2D>();
 			arm.AddComponent<HingeJoint2D>().enabled = false;
 			arm.GetComponent<BoxCollider2D>().enabled = false;
 			RobotArm ra = arm.AddComponent<RobotArm>();

@@ -29,14 +29,15 @@ public static partial class Scenes
 		rb.drag = 1;
 		player.AddComponent<BoxCollider2D>();
 		player.AddComponent<AudioSource>().clip = Clip("Propulsion");
-		player.AddComponent<HingeJoint2D>(); player.AddComponent<HingeJoint2D>();
 		Robot robot = player.AddComponent<Robot>();
 		robot.fFuerza = 5;
 		RobotArm Arm(string name, float x)
 		{
 			SpriteRenderer arm = Sprite(name, player, "RobotArm", tag: "Arms");
 			arm.gameObject.At(x, -2).layer = 17;
-			arm.gameObject.AddComponent<Rigidbody2D>();
+			HingeJoint2D joint = player.AddComponent<HingeJoint2D>();
+			joint.connectedBody = arm.gameObject.AddComponent<Rigidbody2D>();
+			joint.anchor = new Vector2(x, 0);
 			arm.gameObject.AddComponent<BoxCollider2D>();
 			arm.gameObject.AddComponent<HingeJoint2D>().enabled = false;
 			return arm.gameObject.AddComponent<RobotArm>();

@@ -29,6 +29,7 @@ public static class Program
 	}
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	static string N(float f) { return f.ToString("F2", CultureInfo.InvariantCulture); }
 
 	public static void Command(string line)
 	{
@@ -52,7 +53,7 @@ public static class Program
 					GameObject m = Find(a[1]);
 					if (m != null) m.transform.position = new Vector3(F(a[2]), F(a[3]), m.transform.position.z);
 					break;
-				case "show": Show(a[1]); break;
+				case "show": Show(line.Substring(line.IndexOf(a[1], line.IndexOf(a[0]) + a[0].Length)).TrimEnd()); break;
 				case "prefs":
 					foreach (var p in PlayerPrefs.All()) Console.WriteLine("  " + p.Key + " = " + p.Value);
 					break;
@@ -86,6 +87,14 @@ public static class Program
 	{
 		GameObject g = Find(name);
 		if (g == null) return;
+		// As on the device: a button that is not interactable, or any while the EventSystem is off, takes no press.
+		Button button = g.GetComponent<Button>();
+		GameObject events = Host.FindAny("EventSystem");
+		if ((button != null && !button.interactable) || (events != null && !events.activeInHierarchy))
+		{
+			Console.WriteLine("? " + name + " can't be pressed now");
+			return;
+		}
 		foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
 		{
 			MethodInfo mi = b.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
@@ -101,11 +110,14 @@ public static class Program
 	{
 		GameObject g = Host.FindAny(name);
 		if (g == null) { Console.WriteLine("? no object named " + name); return; }
-		string s = name + ": active=" + g.activeInHierarchy + " position=" + g.transform.position;
+		string s = name + ": active=" + g.activeInHierarchy + " position=" + g.transform.position
+			+ " rotation=" + N(g.transform.eulerAngles.z) + " scale=" + g.transform.localScale;
 		Rigidbody2D rb = g.GetComponent<Rigidbody2D>();
-		if (rb != null) s += " velocity=" + rb.velocity;
+		if (rb != null) s += " velocity=" + rb.velocity + " angularVelocity=" + N(rb.angularVelocity);
+		Camera cam = g.GetComponent<Camera>();
+		if (cam != null) s += " size=" + N(cam.orthographicSize) + " fieldOfView=" + N(cam.fieldOfView);
 		Text t = g.GetComponent<Text>() ?? g.GetComponentInChildren<Text>();
-		if (t != null) s += " text=\"" + t.text + "\"";
+		if (t != null) s += " text=\"" + t.text + "\"" + (t.enabled ? "" : " hidden");
 		Image im = g.GetComponent<Image>();
 		if (im != null) s += " sprite=" + (im.sprite == null ? "none" : im.sprite.name) + " color=" + im.color;
 		SpriteRenderer sr = g.GetComponent<SpriteRenderer>();

@@ -93,7 +93,8 @@ public class JobTests
 			Assert.Equal("54", Text("TotalStars"));
 			Assert.Equal("40", Text("StarsUnlockWorld2"));
 			Assert.True(Active("LockPRO2"));
-			Assert.False(Obj("02").GetComponent<Button>().interactable);
+			w.Do("click 02 OnClick", "wait 1.5");
+			Assert.Equal("Planets", Scene);
 			w.Do("click 01 OnClick", "wait 0.5");
 			Assert.True(Camera.main.orthographicSize < 5);
 			w.Do("wait 1");
@@ -153,7 +154,9 @@ public class JobTests
 			Assert.True(Printed("Player plays Propulsion"));
 			w.Do("wait 0.2");
 			Assert.False(Active("Llama"));
-			w.Do("touch RightArm miniRobot", "touch miniRobot Moon");
+			w.Do("touch RightArm miniRobot", "wait 0.3");
+			Assert.Equal(Obj("Player").transform.position.y, Obj("miniRobot").transform.position.y, 2);
+			w.Do("touch miniRobot Moon");
 			Assert.Equal("1", Text("Actual"));
 			Assert.True(GameManager.bGame);
 			w.Do("touch LeftArm miniRobot#2", "touch miniRobot#2 Moon", "wait 1");

@@ -132,6 +132,8 @@ public class RuleTests
 			Assert.False(Obj("03").GetComponent<Button>().interactable);
 			Assert.True(Active("Lock3"));
 			Assert.False(Active("LockPRO3"));
+			w.Do("click 02 OnClick", "wait 1.5");
+			Assert.Equal("02", Scene);
 		}
 	}
 

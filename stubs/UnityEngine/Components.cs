@@ -82,7 +82,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public void Play() { Host.Print("[audio] " + name + " plays " + (clip == null ? "nothing" : clip.name)); }
-		public void Stop() { }
+		public void Stop() { Host.Print("[audio] " + name + " stops"); }
 	}
 
 	public enum ForceMode2D { Force, Impulse }
@@ -226,6 +226,14 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			foreach (Rigidbody2D rb in Host.objects.ToList().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList()) rb.Step(dt);
+			// An enabled hinge keeps its connected body at the joint, moving with the joint's own body; rotation is ignored.
+			foreach (HingeJoint2D j in Host.objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint2D>()).ToList())
+			{
+				Rigidbody2D own = j.GetComponent<Rigidbody2D>();
+				if (!j.enabled || own == null || j.connectedBody == null) continue;
+				j.connectedBody.position = own.position + j.anchor - j.connectedAnchor;
+				j.connectedBody.velocity = own.velocity;
+			}
 		}
 	}
 }

@@ -229,17 +229,19 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.unscaledDeltaTime = FrameTime;
-			Time.deltaTime = FrameTime * Time.timeScale;
+			float dt = Time.deltaTime = FrameTime * Time.timeScale;
 			RunStarts();
 			if (Input.tapPending) { Input.tapPending = false; MouseDown(); }
 			Time.fixedAccumulator += Time.deltaTime;
 			while (Time.fixedAccumulator >= Time.fixedDeltaTime)
 			{
-				Time.fixedAccumulator -= Time.fixedDeltaTime;
+				// Inside the fixed step deltaTime is the step's own.
+				Time.fixedAccumulator -= Time.deltaTime = Time.fixedDeltaTime;
 				Physics2D.Step(Time.fixedDeltaTime);
 				foreach ((Collider2D a, Collider2D b, bool trigger) in contacts.ToList()) Contact(a, b, "Stay", trigger);
 				foreach (MonoBehaviour b in Running()) Call(b, "FixedUpdate");
 			}
+			Time.deltaTime = dt;
 			Time.time += Time.deltaTime;
 			RunStarts();
 			foreach (MonoBehaviour b in Running()) if (b.started) Call(b, "Update");
