@@ -61,7 +61,7 @@ public static partial class Scenes
 	static void Hazards()
 	{
 		foreach (string t in new[] { "Ovni", "Gargantua", "MuerteFuego", "Muerte" }) Body(t, 2, 3, t);
-		Body("GargantuaPull", 2, 3, trigger: true, circle: true).AddComponent<GargantuaControl>().fFuerza = 20;
+		Body("GargantuaPull", 2, 3, trigger: true, circle: true).AddComponent<GargantuaControl>().fFuerza = 250;
 		foreach (string l in new[] { "Laser", "MiniLaser" })
 		{
 			GameObject end = Go(l + "End").At(2.5f, l == "Laser" ? 8 : 10);
@@ -74,7 +74,8 @@ public static partial class Scenes
 				mini.tConnected = end.transform; mini.EncendidoInicio = true; mini.fIntervaloOn = 2; mini.fIntervaloOff = 1; mini.fRetrasoOn = 2;
 			}
 		}
-		Body("Muro", -2, 3, "PlayerSuelta").AddComponent<DestroyMyself>();
+		Body("Muro", -2, 3, "PlayerSuelta");
+		Body("Nube", -2, 1, trigger: true).AddComponent<DestroyMyself>();
 		GameObject hidden = Sprite("Secret", active: false).gameObject;
 		Body("SecretTrigger", 0, 6, trigger: true).AddComponent<GameObjectActivateOnTrigger>().goActivate = hidden;
 	}
@@ -116,6 +117,7 @@ public static partial class Scenes
 		rock.AddComponent<AutoRotation>();
 		rock.AddComponent<DisableColliderInvisible>();
 		rock.AddComponent<DesactivarDesaparecer>();
+		SizePowerUps(2, -4);
 	}
 
 	static void Movers()
@@ -152,18 +154,31 @@ public static partial class Scenes
 		cam.AddComponent<Camera>();
 		CameraFollowObject follow = cam.AddComponent<CameraFollowObject>();
 		follow.tcameraTarget = GameObject.Find("UpDown").transform; follow.rbcameraTarget = GameObject.Find("UpDown").GetComponent<Rigidbody2D>();
+		SizePowerUps(2, -4);
+		Body("StopMoon", 0, 5.5f, "StopMoon", trigger: true);
+	}
+
+	static void SizePowerUps(float x, float y)
+	{
+		foreach (string pu in new[] { "PUBig", "PUSmall", "PUDefault" }) PowerUp(pu, x, y);
+	}
+
+	/// <summary>A size power-up in its bubble.</summary>
+	static GameObject PowerUp(string pu, float x, float y)
+	{
+		GameObject g = Body(pu, x, y, "PU", trigger: true, circle: true);
+		BubbleEffect bubble = g.AddComponent<BubbleEffect>();
+		bubble.goBubble = Sprite("Bubble", g, active: false).gameObject;
+		bubble.tBubble = bubble.goBubble.transform; bubble.spBubble = bubble.goBubble.GetComponent<SpriteRenderer>();
+		return g;
 	}
 
 	static void PowerUps(GameObject player)
 	{
-		foreach (string pu in new[] { "PUBig", "PUSmall", "PUDefault" })
-		{
-			GameObject g = Body(pu, 2, 0, "PU", trigger: true, circle: true);
-			BubbleEffect bubble = g.AddComponent<BubbleEffect>();
-			bubble.goBubble = Sprite("Bubble", g, active: false).gameObject;
-			bubble.tBubble = bubble.goBubble.transform; bubble.spBubble = bubble.goBubble.GetComponent<SpriteRenderer>();
-		}
+		SizePowerUps(2, 0);
 		Body("RobotShield", -2, 0, "RobotShield", trigger: true, circle: true);
+		Body("Teleport", -2, 2, trigger: true, circle: true).AddComponent<TeleportControl>().tConnectedTeleport = Go("TeleportExit").At(2, 9).transform;
+		Laser("Laser", 10);
 		Body("Ovni", 2, 4, "Ovni");
 		ShieldBig big = Body("ShieldBig", 0, 6, trigger: true, circle: true).AddComponent<ShieldBig>();
 		big.fEscalaFinal = 3; big.spRender = big.GetComponent<SpriteRenderer>();
@@ -202,7 +217,7 @@ public static partial class Scenes
 		Rigidbody2D[] teeth = new Rigidbody2D[3];
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject tooth = Body("Tooth" + (i + 1), i - 1, 6.5f, parent: boss);
+			GameObject tooth = Body("Tooth" + (i + 1), i - 1, boss.transform.position.y - 0.5f, parent: boss);
 			tooth.AddComponent<FinalBossTooth>();
 			teeth[i] = tooth.GetComponent<Rigidbody2D>();
 		}
@@ -214,7 +229,7 @@ public static partial class Scenes
 		GameObject[] minions = new GameObject[n];
 		for (int i = 0; i < n; i++)
 		{
-			minions[i] = Body("MiniAlienAttack" + (i + 1), 0, 7, "Ovni", false, active: false);
+			minions[i] = Body("MiniAlienAttack" + (i + 1), boss.transform.position.x, boss.transform.position.y, "Ovni", false, active: false);
 			MiniAlienAttack attack = minions[i].AddComponent<MiniAlienAttack>();
 			attack.tRobot = player.transform; attack.tBoss = boss.transform; attack.fVelocidad = 3;
 		}
@@ -276,13 +291,7 @@ public static partial class Scenes
 		control.asMusic = GameObject.Find("Music").GetComponent<AudioSource>();
 		control.acMenuMusic = Resources.Load<AudioClip>("Audio/Music/Menu");
 		control.goTop = GameObject.Find("Top").transform; control.goBottom = GameObject.Find("Bottom").transform;
-		for (int i = 0; i < 2; i++)
-		{
-			GameObject laser = Go("BossLaser" + (i + 1)).At(-2.5f, 2 + i);
-			laser.AddComponent<LineRenderer>();
-			laser.AddComponent<LaserControl>().tConnected = Go("BossLaserEnd" + (i + 1)).At(2.5f, 2 + i).transform;
-			if (i == 0) control.goLaser = laser; else control.goLaser2 = laser;
-		}
+		control.goLaser = Laser("BossLaser1", 2); control.goLaser2 = Laser("BossLaser2", 3);
 		for (int i = 0; i < 8; i++)
 		{
 			GameObject minion = Body("MiniOvni", i - 3.5f, 4, "Ovni", parent: control.goFase2);
@@ -299,12 +308,13 @@ public static partial class Scenes
 		turbo.DirectionTurbo = Go("BossTurboDirection").At(0, 2); turbo.fForce = 8; turbo.fTiempo = 0.5f;
 		control.sTurbo = turbo;
 		turbo.gameObject.AddComponent<FinalBoss2TurboAI>().sTurbo = turbo;
-		FinalBoss2PUBigAI bigAI = Body("PUBigAI", 2, 2, trigger: true).AddComponent<FinalBoss2PUBigAI>();
+		FinalBoss2PUBigAI bigAI = PowerUp("PUBig", 2, -8).AddComponent<FinalBoss2PUBigAI>();
 		bigAI.goBottom = control.goBottom; bigAI.fPos = -10;
-		foreach (string t in new[] { "Teleporter_A", "Teleporter_B", "Teleporter_C", "Teleporter_D", "Teleporter_E" })
+		foreach ((string t, float x, float y, float exitX, float exitY) in new[] { ("Teleporter_A", -2f, -3f, 0f, -9f),
+			("Teleporter_B", 2f, -11f, -2f, -6f), ("Teleporter_C", -2f, -12f, 0f, -8f), ("Teleporter_D", 2f, -6f, 0f, 4f), ("Teleporter_E", -2f, 6f, 0f, 10f) })
 		{
-			GameObject tp = Body(t, -2, -1, trigger: true, circle: true);
-			tp.AddComponent<TeleportControl>().tConnectedTeleport = Go(t + "Exit").At(2, 6).transform;
+			GameObject tp = Body(t, x, y, trigger: true, circle: true);
+			tp.AddComponent<TeleportControl>().tConnectedTeleport = Go(t + "Exit").At(exitX, exitY).transform;
 			FinalBossRound2TeleportAI ai = tp.AddComponent<FinalBossRound2TeleportAI>();
 			ai.goTop = control.goTop; ai.goBottom = control.goBottom; ai.goCamera = Camera.main.transform;
 		}
@@ -312,7 +322,8 @@ public static partial class Scenes
 
 	static void BossRound3(GameObject player)
 	{
-		GameObject boss = Body("FinalBoss3", 0, 7, trigger: true, circle: true, kinematic: false);
+		GameObject boss = Body("FinalBoss3", 0, 3, trigger: true, circle: true, kinematic: false);
+		boss.GetComponent<Rigidbody2D>().mass = 75; boss.GetComponent<Rigidbody2D>().drag = 0.2f;
 		boss.AddComponent<BoxCollider2D>().isTrigger = true;
 		FinalBossRound3Control control = boss.AddComponent<FinalBossRound3Control>();
 		Rigidbody2D[] teeth = Teeth(boss);
@@ -329,7 +340,7 @@ public static partial class Scenes
 		control.spMouth = Spr("BossMouth"); control.spNormal = Spr("FinalBoss3");
 		control.goTop = GameObject.Find("Top").transform; control.goBottom = GameObject.Find("Bottom").transform;
 		control.fSpeed = 2;
-		GameObject shield = Body("BossShield", 0, 7, kinematic: false, circle: true, parent: boss);
+		GameObject shield = Body("BossShield", 0, 3, kinematic: false, circle: true, parent: boss);
 		shield.AddComponent<AudioSource>();
 		FinalBoss3ShieldOvni shieldOvni = shield.AddComponent<FinalBoss3ShieldOvni>();
 		shieldOvni.goBoss = boss; shieldOvni.fEscalaFinal = 2; shieldOvni.fFuerza = 5;
@@ -353,5 +364,14 @@ public static partial class Scenes
 			if (t == "Teleporter_A") control.tFase2Teleporter = tp.transform; else control.tFase3Teleporter = tp.transform;
 		}
 		Body("Pinchos", 0, -5, "Muerte");
+		Body("StopMoon", 0, 0.5f, "StopMoon", trigger: true);
+	}
+
+	static GameObject Laser(string name, float y)
+	{
+		GameObject laser = Go(name).At(-2.5f, y);
+		laser.AddComponent<LineRenderer>();
+		laser.AddComponent<LaserControl>().tConnected = Go(name + "End").At(2.5f, y).transform;
+		return laser;
 	}
 }

@@ -44,6 +44,8 @@ public static partial class Scenes
 		}
 		robot.sRightArm = Arm("RightArm", 0.5f);
 		robot.sLeftArm = Arm("LeftArm", -0.5f);
+		foreach ((string leg, float x) in new[] { ("RightLeg", 0.25f), ("LeftLeg", -0.25f) })
+			Sprite(leg, player, "RobotLeg", tag: "Legs").gameObject.At(x, -2.5f).AddComponent<BoxCollider2D>();
 		robot.goLlama = Sprite("Llama", player, "Flame", false, "Flame").gameObject;
 		robot.goLlama.AddComponent<Llama>();
 		SpriteRenderer shield = Sprite("Shield", player, "Shield", false, "Shield");

@@ -135,7 +135,6 @@ public static partial class Scenes
 		unlock.tStarsUlockWld3 = Label("StarsUnlockWorld3", P(3));
 		unlock.tStarsExtra = Label("StarsUnlockExtra", P(4));
 		Go("WorldTotalStars").AddComponent<WorldTotalStars>().tWorldTotalStars = Label("TotalStars", canvas);
-		Toggles(canvas);
 		Ui("TeleportPlanets", canvas).AddComponent<Teleport_Planets>().v3Scale = Vector3.one;
 		RotateAroundNoGame moon = Sprite("PlanetMoon").gameObject.At(0, 2).AddComponent<RotateAroundNoGame>();
 		moon.tTarget = P(1).transform; moon.iSpeed = 45;

@@ -28,6 +28,16 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void Gargantua_pulls_the_robot_by_its_legs()
+	{
+		using (World w = new World())
+		{
+			w.In("0106").Do("touch LeftLeg GargantuaPull", "wait 0.5");
+			Assert.True(Rb("Player").velocity.x > 0.3f && Rb("Player").velocity.y > 0.8f);
+		}
+	}
+
+	[Fact]
 	public void Lasers_kill_what_crosses_the_beam()
 	{
 		using (World w = new World())
@@ -78,8 +88,11 @@ public class LevelTests
 	{
 		using (World w = new World())
 		{
-			w.In("0109").Do("touch Player PUBig");
+			w.In("0107").Do("touch Player PUBig");
 			Assert.Equal(50, Rb("Player").mass);
+			Assert.Equal(50, Rb("MeteoritoPlus").mass);
+			Assert.Equal(10, Rb("MeteoritoFollow").mass);
+			Assert.Equal("RobotBigLeg", Obj("LeftLeg").GetComponent<SpriteRenderer>().sprite.name);
 			Assert.Equal(1.5f, Obj("Player").transform.localScale.x);
 			Assert.Equal("RobotBigBody", Obj("Player").GetComponent<SpriteRenderer>().sprite.name);
 			Assert.False(Active("Hat"));
@@ -89,6 +102,7 @@ public class LevelTests
 			Assert.False(Obj("RightArm").GetComponent<BoxCollider2D>().enabled);
 			w.Do("touch Player PUDefault");
 			Assert.Equal(1, Rb("Player").mass);
+			Assert.Equal(2000, Rb("MeteoritoPlus").mass);
 			Assert.True(Active("Hat"));
 		}
 	}
@@ -133,7 +147,10 @@ public class LevelTests
 			Assert.NotEqual(Vector2.zero, Rb("RobotFriend").velocity);
 			w.Do("touch RobotFriend Coin");
 			Assert.Equal("1", Text("CoinsText"));
-			w.Do("touch RobotFriend Ovni", "wait 2");
+			w.Do("touch RobotFriend Teleport");
+			Assert.Equal(new Vector3(2, 9, 0), Obj("RobotFriend").transform.position);
+			w.Do("move RobotFriend 0 10", "wait 2");
+			Assert.True(Printed("plays MuerteLaserFriend"));
 			Assert.False(Active("RobotFriend"));
 			Assert.True(GameManager.bGame);
 		}
@@ -192,8 +209,11 @@ public class LevelTests
 	{
 		using (World w = new World())
 		{
-			w.In("0321").Do("wait 0.5");
-			Assert.NotEqual(Vector2.zero, Rb("FinalBoss3").velocity);
+			w.In("0321").Do("wait 1.5");
+			Assert.True(Rb("FinalBoss3").isKinematic);
+			w.Do("wait 1.2");
+			Vector2 toRobot = Obj("Player").transform.position - Obj("FinalBoss3").transform.position, v = Rb("FinalBoss3").velocity;
+			Assert.True(v.x * toRobot.x + v.y * toRobot.y > 0);
 			for (int hit = 1; hit <= 2; hit++)
 				w.Do("touch Player FinalBoss3", "part Player FinalBoss3", "wait 1", "touch BossShield Pinchos", "part BossShield Pinchos", "wait 4");
 			Assert.True(Active("Fase3"));

@@ -91,7 +91,9 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float angularVelocity, mass = 1, drag;
-		public bool isKinematic;
+		bool kinematic;
+		/// <summary>A kinematic body is frozen: it stops and stays where the scripts put it until it is dynamic again.</summary>
+		public bool isKinematic { get { return kinematic; } set { kinematic = value; if (value) { velocity = Vector2.zero; angularVelocity = 0; } } }
 		const float AngularDrag = 0.05f;
 
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
