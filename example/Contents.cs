@@ -62,18 +62,11 @@ public static partial class Scenes
 	{
 		foreach (string t in new[] { "Ovni", "Gargantua", "MuerteFuego", "Muerte" }) Body(t, 2, 3, t);
 		Body("GargantuaPull", 2, 3, trigger: true, circle: true).AddComponent<GargantuaControl>().fFuerza = 250;
-		foreach (string l in new[] { "Laser", "MiniLaser" })
-		{
-			GameObject end = Go(l + "End").At(2.5f, l == "Laser" ? 8 : 10);
-			GameObject laser = Go(l).At(-2.5f, l == "Laser" ? 8 : 10);
-			laser.AddComponent<LineRenderer>();
-			if (l == "Laser") laser.AddComponent<LaserControl>().tConnected = end.transform;
-			else
-			{
-				MiniLaserOnOff mini = laser.AddComponent<MiniLaserOnOff>();
-				mini.tConnected = end.transform; mini.EncendidoInicio = true; mini.fIntervaloOn = 2; mini.fIntervaloOff = 1; mini.fRetrasoOn = 2;
-			}
-		}
+		Laser("Laser", 8);
+		GameObject miniLaser = Go("MiniLaser").At(-2.5f, 10);
+		miniLaser.AddComponent<LineRenderer>();
+		MiniLaserOnOff mini = miniLaser.AddComponent<MiniLaserOnOff>();
+		mini.tConnected = Go("MiniLaserEnd").At(2.5f, 10).transform; mini.EncendidoInicio = true; mini.fIntervaloOn = 2; mini.fIntervaloOff = 1; mini.fRetrasoOn = 2;
 		Body("Muro", -2, 3, "PlayerSuelta");
 		Body("Nube", -2, 1, trigger: true).AddComponent<DestroyMyself>();
 		GameObject hidden = Sprite("Secret", active: false).gameObject;

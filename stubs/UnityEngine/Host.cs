@@ -235,8 +235,9 @@ namespace UnityEngine
 			Time.fixedAccumulator += Time.deltaTime;
 			while (Time.fixedAccumulator >= Time.fixedDeltaTime)
 			{
+				Time.fixedAccumulator -= Time.fixedDeltaTime;
 				// Inside the fixed step deltaTime is the step's own.
-				Time.fixedAccumulator -= Time.deltaTime = Time.fixedDeltaTime;
+				Time.deltaTime = Time.fixedDeltaTime;
 				Physics2D.Step(Time.fixedDeltaTime);
 				foreach ((Collider2D a, Collider2D b, bool trigger) in contacts.ToList()) Contact(a, b, "Stay", trigger);
 				foreach (MonoBehaviour b in Running()) Call(b, "FixedUpdate");
