@@ -80,9 +80,9 @@ public static partial class Scenes
 		return debris;
 	}
 
-	static GameObject Meteor(string name, string tag, float x, float y, bool active = true)
+	static GameObject Meteor(string name, string tag, float x, float y, bool active = true, GameObject parent = null)
 	{
-		GameObject m = Body(name, x, y, tag, false, circle: true, active: active);
+		GameObject m = Body(name, x, y, tag, false, circle: true, parent: parent, active: active);
 		MeteoritoDebris d = m.AddComponent<MeteoritoDebris>();
 		d.goDebris = Debris(); d.spSprite = Spr("MeteoritoDebris");
 		return m;
@@ -290,7 +290,7 @@ public static partial class Scenes
 			GameObject minion = Body("MiniOvni", i - 3.5f, 4, "Ovni", parent: control.goFase2);
 			minion.AddComponent<FinalBoss2MiniOvniAI>().sBoss = control;
 		}
-		GameObject rock = Body("BossMeteor", 3, 5, "Meteorito", false, circle: true, parent: control.goFase2);
+		GameObject rock = Meteor("BossMeteor", "Meteorito", 3, 5, parent: control.goFase2);
 		rock.AddComponent<FinalBossRound2MeteoritoAI>();
 		GameObject row = Body("FilaFuego", 0, 12, kinematic: true, parent: control.goFase3);
 		FinalBoss2Filafuego fila = row.AddComponent<FinalBoss2Filafuego>();

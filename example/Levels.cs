@@ -8,7 +8,7 @@ public static partial class Scenes
 {
 	static void Level(string level)
 	{
-		GameObject fader = Common();
+		GameObject fader = Common(cameraSize: 5.4f);
 		GameObject canvas = Ui("Canvas");
 		GameObject cam = Camera.main.gameObject;
 		new GameObject("AudioRobots", typeof(AudioSource), typeof(AudioRobots));

@@ -113,7 +113,7 @@ public static class Program
 		string s = name + ": active=" + g.activeInHierarchy + " position=" + g.transform.position
 			+ " rotation=" + N(g.transform.eulerAngles.z) + " scale=" + g.transform.localScale;
 		Rigidbody2D rb = g.GetComponent<Rigidbody2D>();
-		if (rb != null) s += " velocity=" + rb.velocity + " angularVelocity=" + N(rb.angularVelocity);
+		if (rb != null) s += " velocity=" + rb.velocity + " angularVelocity=" + N(rb.angularVelocity) + " mass=" + N(rb.mass);
 		Camera cam = g.GetComponent<Camera>();
 		if (cam != null) s += " size=" + N(cam.orthographicSize) + " fieldOfView=" + N(cam.fieldOfView);
 		Text t = g.GetComponent<Text>() ?? g.GetComponentInChildren<Text>();

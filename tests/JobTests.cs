@@ -232,6 +232,9 @@ public class JobTests
 			w.Do("click _GameManager RestartLevelFromGameOver", "wait 1");
 			Assert.Equal("0102", Scene);
 			Assert.True(Printed("[ads] banner hide"));
+			w.Do("tap 360 0", "tap 360 0", "wait 3");
+			Assert.False(GameManager.bGame);
+			Assert.Equal(2, Pref("Deaths"));
 		}
 	}
 

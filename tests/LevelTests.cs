@@ -193,6 +193,8 @@ public class LevelTests
 			w.In("0221").Do("touch Player FinalBoss2", "part Player FinalBoss2", "wait 1");
 			Assert.True(Active("Fase2"));
 			Assert.False(Rb("Tooth1").isKinematic);
+			w.Do("touch RightArm miniRobot", "touch Player BossMeteor", "part Player BossMeteor");
+			Assert.False(Obj("miniRobot").GetComponent<miniRobot>().connected);
 			for (int i = 1; i <= 8; i++) w.Do("touch MiniOvni BossMeteor", "part MiniOvni BossMeteor", "wait 1");
 			w.Do("wait 1.5");
 			Assert.False(Active("BossLaser1"));
@@ -215,7 +217,7 @@ public class LevelTests
 			Vector2 toRobot = Obj("Player").transform.position - Obj("FinalBoss3").transform.position, v = Rb("FinalBoss3").velocity;
 			Assert.True(v.x * toRobot.x + v.y * toRobot.y > 0);
 			for (int hit = 1; hit <= 2; hit++)
-				w.Do("touch Player FinalBoss3", "part Player FinalBoss3", "wait 1", "touch BossShield Pinchos", "part BossShield Pinchos", "wait 4");
+				w.Do("touch BossShield Pinchos", "part BossShield Pinchos", "wait 0.3", "touch Player FinalBoss3", "part Player FinalBoss3", "wait 4");
 			Assert.True(Active("Fase3"));
 			w.Do("touch Player FinalBoss3", "wait 3");
 			Assert.False(Active("FinalBoss3"));
@@ -260,6 +262,8 @@ public class LevelTests
 			Assert.True(Obj("Play").transform.localScale.x > 1);
 			w.In("0102");
 			Assert.Equal(PlayArea.Left - 0.2f, Obj("BordeLeft").transform.position.x, 3);
+			w.Do("touch RightArm MoonGravity", "wait 1", "part RightArm MoonGravity");
+			Assert.True(Rb("Player").velocity.y > 0.05f);
 			w.Do("move Player 0 4", "wait 1");
 			Assert.True(Camera.main.transform.position.y > 1);
 			w.Do("move Player 0 -20", "wait 2");

@@ -99,10 +99,13 @@ namespace UnityEngine
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
 		public float rotation { get { return transform.eulerAngles.z; } set { transform.eulerAngles = new Vector3(0, 0, value); } }
 
-		/// <summary>Force acts over one fixed step, Impulse at once; both are divided by the mass.</summary>
+		/// <summary>Force acts over one fixed step, Impulse at once; both are divided by the mass.
+		/// A body that an enabled hinge holds passes them on to the body that holds it.</summary>
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
+			Rigidbody2D holder = Physics2D.Holder(this);
+			if (holder != null) { holder.AddForce(force, mode); return; }
 			if (isKinematic) return;
 			velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
 		}
@@ -223,6 +226,12 @@ namespace UnityEngine
 				if (t >= 0 && t < bestT) { bestT = t; best = new RaycastHit2D { collider = c }; }
 			}
 			return best;
+		}
+
+		internal static Rigidbody2D Holder(Rigidbody2D rb)
+		{
+			return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint2D>())
+				.Where(j => j.enabled && j.connectedBody == rb).Select(j => j.GetComponent<Rigidbody2D>()).FirstOrDefault(o => o != null);
 		}
 
 		internal static void Step(float dt)

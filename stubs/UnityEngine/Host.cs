@@ -299,24 +299,25 @@ namespace UnityEngine
 		}
 
 		// ---- contacts raised by the host, as the physics would ----
+		/// <summary>The object's first enabled collider, or its first where none is on.</summary>
+		static Collider2D Met(GameObject g) { return g.GetComponents<Collider2D>().FirstOrDefault(c => c.enabled) ?? g.GetComponent<Collider2D>(); }
+
 		public static void Touch(GameObject a, GameObject b)
 		{
-			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
+			Collider2D ca = Met(a), cb = Met(b);
 			if (ca == null || cb == null) { Print("[physics] " + a.name + " or " + b.name + " has no collider"); return; }
 			bool trigger = ca.isTrigger || cb.isTrigger;
-			contacts.RemoveAll(p => p.Item1 == ca && p.Item2 == cb);
+			contacts.RemoveAll(p => p.Item1.gameObject == a && p.Item2.gameObject == b);
 			contacts.Add((ca, cb, trigger));
 			Contact(ca, cb, "Enter", trigger);
 		}
 
 		public static void Part(GameObject a, GameObject b)
 		{
-			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
-			if (ca == null || cb == null) return;
-			// The contact ends as it began, a trigger or a collision, whatever the colliders became meanwhile.
-			int i = contacts.FindIndex(p => p.Item1 == ca && p.Item2 == cb);
+			// The contact ends as it began, between the colliders it met, a trigger or a collision, whatever they became meanwhile.
+			int i = contacts.FindIndex(p => p.Item1.gameObject == a && p.Item2.gameObject == b);
 			if (i < 0) return;
-			bool trigger = contacts[i].Item3;
+			(Collider2D ca, Collider2D cb, bool trigger) = contacts[i];
 			contacts.RemoveAt(i);
 			Contact(ca, cb, "Exit", trigger);
 		}
