@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's built-in components: camera, renderers, light, audio and a plain 2D physics
 // that keeps the bodies' state and moves them by their velocity. Contacts are raised by the host.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -228,20 +229,25 @@ namespace UnityEngine
 			return best;
 		}
 
+		/// <summary>The enabled hinges of active objects that hold a connected body to a body of their own.</summary>
+		static IEnumerable<HingeJoint2D> Holding()
+		{
+			return Host.objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint2D>()).ToList()
+				.Where(j => j.enabled && j.connectedBody != null && j.GetComponent<Rigidbody2D>() != null);
+		}
+
 		internal static Rigidbody2D Holder(Rigidbody2D rb)
 		{
-			return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint2D>())
-				.Where(j => j.enabled && j.connectedBody == rb).Select(j => j.GetComponent<Rigidbody2D>()).FirstOrDefault(o => o != null);
+			return Holding().Where(j => j.connectedBody == rb).Select(j => j.GetComponent<Rigidbody2D>()).FirstOrDefault();
 		}
 
 		internal static void Step(float dt)
 		{
 			foreach (Rigidbody2D rb in Host.objects.ToList().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList()) rb.Step(dt);
 			// An enabled hinge keeps its connected body at the joint, moving with the joint's own body; rotation is ignored.
-			foreach (HingeJoint2D j in Host.objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint2D>()).ToList())
+			foreach (HingeJoint2D j in Holding())
 			{
 				Rigidbody2D own = j.GetComponent<Rigidbody2D>();
-				if (!j.enabled || own == null || j.connectedBody == null) continue;
 				j.connectedBody.position = own.position + j.anchor - j.connectedAnchor;
 				j.connectedBody.velocity = own.velocity;
 			}
