@@ -128,6 +128,7 @@ public static partial class Scenes
 		}
 		ShieldOvni ovni = Body("ShieldOvni", -1, 6, "OvniShield").AddComponent<ShieldOvni>();
 		ovni.fEscalaFinal = 2; ovni.fFuerza = 5;
+		Meteor("MeteoritoFollow", "MeteoritoFollow", -2, 3).AddComponent<MeteoritoFollow>().fSpeed = 1;
 		Body("ShieldOvniBouncy", 1, 6).AddComponent<ShieldOvniBouncy>().fEscalaFinal = 2;
 		Body("Flubber", 0, -4).AddComponent<Flubber>();
 		Body("Pipe", -2, 7, "PipeMove").AddComponent<PipeMove>();

@@ -74,7 +74,7 @@ public static partial class Scenes
 			mini.layer = 9;
 			mini.AddComponent<Rigidbody2D>();
 			mini.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
-			mini.AddComponent<CircleCollider2D>();
+			mini.AddComponent<CircleCollider2D>().isTrigger = true;
 			mini.AddComponent<miniRobot>().fFuerza = 20;
 		}
 		GameObject moon = Sprite("Moon", null, "Moon", tag: "Moon").gameObject.At(0, 4);

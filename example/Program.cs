@@ -47,7 +47,7 @@ public static class Program
 				case "click": Click(a[1], a[2]); break;
 				case "touch": case "part":
 					GameObject x = Find(a[1]), y = Find(a[2]);
-					if (x != null && y != null) { if (a[0] == "touch") Host.Touch(x, y); else Host.Part(x, y); }
+					if (x != null && y != null) { if (a[0] == "touch") Host.Touch(x, y, a.Length > 3 ? a[3] : null); else Host.Part(x, y); }
 					break;
 				case "move":
 					GameObject m = Find(a[1]);

@@ -154,6 +154,8 @@ public class JobTests
 			Assert.True(Printed("Player plays Propulsion"));
 			w.Do("wait 0.2");
 			Assert.False(Active("Llama"));
+			w.Do("touch miniRobot RightArm CircleCollider2D", "wait 0.5", "part miniRobot RightArm");
+			Assert.True(Obj("Player").GetComponent<Rigidbody2D>().velocity.x < -0.05f);
 			w.Do("touch RightArm miniRobot", "wait 0.3");
 			Assert.Equal(Obj("Player").transform.position.y, Obj("miniRobot").transform.position.y, 2);
 			w.Do("touch miniRobot Moon");

@@ -80,6 +80,9 @@ public class LevelTests
 			w.Do("wait 0.3");
 			Assert.True(Obj("Mover").transform.position.x > x);
 			Assert.NotEqual(y, Obj("UpDown").transform.position.y);
+			w.Do("touch ShieldOvni MeteoritoFollow", "wait 0.05");
+			Assert.True(Rb("MeteoritoFollow").velocity.y < -1);
+			Assert.True(Obj("ShieldOvni").transform.localScale.x > 1);
 		}
 	}
 

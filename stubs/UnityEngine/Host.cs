@@ -302,9 +302,15 @@ namespace UnityEngine
 		/// <summary>The object's first enabled collider, or its first where none is on.</summary>
 		static Collider2D Met(GameObject g) { return g.GetComponents<Collider2D>().FirstOrDefault(c => c.enabled) ?? g.GetComponent<Collider2D>(); }
 
-		public static void Touch(GameObject a, GameObject b)
+		/// <summary>The object's first enabled collider of the named type, or none.</summary>
+		static Collider2D Met(GameObject g, string type) { return type == null ? null : g.GetComponents<Collider2D>().FirstOrDefault(c => c.enabled && c.GetType().Name == type); }
+
+		/// <summary>With a collider type, the first of the two objects that has one enabled meets with it.</summary>
+		public static void Touch(GameObject a, GameObject b, string type = null)
 		{
-			Collider2D ca = Met(a), cb = Met(b);
+			Collider2D ta = Met(a, type), tb = ta == null ? Met(b, type) : null;
+			if (type != null && ta == null && tb == null) { Print("[physics] " + a.name + " and " + b.name + " have no enabled " + type); return; }
+			Collider2D ca = ta ?? Met(a), cb = tb ?? Met(b);
 			if (ca == null || cb == null) { Print("[physics] " + a.name + " or " + b.name + " has no collider"); return; }
 			bool trigger = ca.isTrigger || cb.isTrigger;
 			contacts.RemoveAll(p => p.Item1.gameObject == a && p.Item2.gameObject == b);
