@@ -38,6 +38,7 @@ public class Button_Panels : MonoBehaviour {
         goElements.SetActive(false);
         goBackPanel.SetActive(false);
         bActive = false;
+        goEventSystem.SetActive(true);
         yield return null;
     }
 

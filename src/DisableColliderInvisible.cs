@@ -5,6 +5,7 @@ public class DisableColliderInvisible : MonoBehaviour {
 
     void OnBecameInvisible()
     {
+        StopCoroutine("VolverAActivar");
         GetComponent<CircleCollider2D>().enabled = false;
     }
 

@@ -112,6 +112,7 @@ public class FinalBossRound2MeteoritoAI : MonoBehaviour {
         }
 
         tTransform.position = v3Pos;
+        rbFisica.velocity = Vector2.zero;
         Volver();
 
 

@@ -401,7 +401,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 				tTransform.position = new Vector3(Random.Range(v3Pantalla.x*-1 - 5,v3Pantalla.x + 5),v3Pantalla.y+17.8f,0);
 				break;
 			default:
-				tTransform.position = new Vector3(Random.Range(v3Pantalla.x*-1 - 5,v3Pantalla.x + 5),v3Pantalla.y-17.8f,0);
+				tTransform.position = new Vector3(Random.Range(v3Pantalla.x*-1 - 5,v3Pantalla.x + 5),v3Pantalla.y-17.8f - 5,0);
 				break;
 			}
 

@@ -91,8 +91,9 @@ public class Meteorito : MonoBehaviour {
     void Update()
     {
         // A backup recycle for meteors that leave the play area without going invisible. Below,
-        // there is no margin on the bottom edge.
-        if (transform.position.x > PlayArea.Right + 2 || transform.position.x < PlayArea.Left - 2 || transform.position.y > PlayArea.Top + 2 || transform.position.y < PlayArea.Bottom)
+        // the margin is the paths' span fAltura, since bottom-up and side paths start below the
+        // screen.
+        if (transform.position.x > PlayArea.Right + 2 || transform.position.x < PlayArea.Left - 2 || transform.position.y > PlayArea.Top + 2 || transform.position.y < PlayArea.Bottom - fAltura)
         {
             if (GameManager.bGame)
             {

@@ -100,11 +100,11 @@ public class MeteoritoFollow : MonoBehaviour {
     }
     void OnCollisionExit2D(Collision2D col)
     {
-        if (col.gameObject.name == "MeteoritoPlus")
+        if (col.gameObject.name == "MeteoritoPlus" && !Robot.bRobotBig)
         {
             rbFisica.mass = iMass;
         }
-        if (col.transform.tag == "PipeMove")
+        if (col.transform.tag == "PipeMove" && !Robot.bRobotBig)
         {
             rbFisica.mass = iMass;
         }

@@ -95,6 +95,7 @@ public class MoveWallSpikes : MonoBehaviour {
 
 	void Girar(){
 		StopCoroutine ("MoveSpikes");
+		StopCoroutine ("QuicklyMoveSpikes");
 		StartCoroutine ("QuicklyMoveSpikes");
 	}
 }

@@ -69,8 +69,8 @@ public class Robot : MonoBehaviour {
 			fDistancia = Vector2.Distance (rbFisica.position, v2PosicionMouse);
 			// Dividing by distance and then multiplying by the unnormalised offset makes the
 			// impulse about fFuerza in size wherever the tap lands. A tap exactly on the robot
-			// gives a distance of zero.
-			fFactor = fFuerza / fDistancia;
+			// gives a distance of zero and no push.
+			fFactor = fDistancia > 0 ? fFuerza / fDistancia : 0;
 
             // Halving the old velocity first makes each tap mostly redirect the robot rather than
             // add to its speed.

@@ -48,8 +48,8 @@ public class RobotFriend : MonoBehaviour
             fDistancia = Vector2.Distance(rbFisica.position, v2PosicionMouse);
             // The impulse below is (target - position) * fFuerza / distance, so its size is always
             // fFuerza whatever the distance; e.g. fFuerza 10 at distance 5 scales a length-5
-            // vector by 2. A click exactly on the robot gives distance 0 and divides by zero.
-            fFactor = fFuerza / fDistancia;
+            // vector by 2. A click exactly on the robot gives distance 0 and no push.
+            fFactor = fDistancia > 0 ? fFuerza / fDistancia : 0;
             // Halving the current velocity first keeps each click from simply stacking onto the
             // previous momentum.
             rbFisica.velocity /= 2;

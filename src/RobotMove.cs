@@ -41,8 +41,8 @@ public class RobotMove : MonoBehaviour {
             fDistancia = Vector2.Distance(rbFisica.position, v2PosicionMouse);
             // Force is divided by distance and then multiplied by the offset, so the impulse stays
             // the same size whether the tap is near or far; a tap on the robot itself makes the
-            // distance zero.
-            fFactor = fFuerza / fDistancia;
+            // distance zero and gives no push.
+            fFactor = fDistancia > 0 ? fFuerza / fDistancia : 0;
 
             // Halving the velocity first makes each tap change direction sharply instead of
             // stacking on the old motion.
@@ -72,11 +72,12 @@ public class RobotMove : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.JoystickButton0) && GameManager.bGame && !Robot.paused && !Robot.delay  && !EventSystem.current.IsPointerOverGameObject())
         {
 
-            // The stick direction replaces the tap point; a centred stick gives zero length.
+            // The stick direction replaces the tap point; a centred stick gives zero length and no
+            // push.
             v2PosicionMouse = new Vector2(Input.GetAxis("Horizontal"),Input.GetAxis ("Vertical"));
 
             fDistancia = Vector2.Distance(Vector2.zero, v2PosicionMouse);
-            fFactor = fFuerza / fDistancia;
+            fFactor = fDistancia > 0 ? fFuerza / fDistancia : 0;
 
             rbFisica.velocity = rbFisica.velocity / 2;
 

@@ -20,7 +20,7 @@ public class ShieldBig : MonoBehaviour
     private void OnTriggerExit2D(Collider2D col)
     {
         // Shrinking waits until growth has finished, because bBig becomes true only at its end.
-        if (col.tag == "Player" && bBig)
+        if (col.tag == "Player")
         {
             StartCoroutine(ReducirShield());
         }
@@ -41,6 +41,10 @@ public class ShieldBig : MonoBehaviour
 
     private IEnumerator ReducirShield()
     {
+        while (!bBig)
+        {
+            yield return null;
+        }
         AudioPickUps.play("escudo_small");
         bBig = false;
         float i = fEscalaFinal;

@@ -72,12 +72,14 @@ public class ShieldOvni : MonoBehaviour
 
 	public void PoderShieldRobot()
 	{
+		StopCoroutine ("ProtecionShield");
 		StartCoroutine ("ProtecionShield");
 		StartCoroutine ("DelayRobot");
 	}
 
 	void PoderShield()
 	{
+		StopCoroutine ("ProtecionShield");
 		StartCoroutine ("ProtecionShield");
 	}
 

@@ -59,6 +59,8 @@ public class JobTests
 			w.Do("click PanelInfo OnClick", "wait 2");
 			Assert.False(Active("PanelSettingsElements"));
 			Assert.True(Active("PanelInfoElements"));
+			w.Do("click PanelInfo ClosePanel", "wait 1");
+			Assert.False(Active("PanelInfoElements"));
 			w.Do("key Escape");
 			Assert.True(Active("PopUpExit"));
 			w.Do("click MenuManager PopUpNo");

@@ -61,6 +61,8 @@ public class LevelTests
 			Assert.False(Obj("miniRobot").GetComponent<miniRobot>().connected);
 			Assert.NotNull(GameObject.Find("Debris(Clone)"));
 			Assert.True(GameManager.bGame);
+			w.Do("move Meteorito 0 -10", "wait 0.02", "move Meteorito 0 -10", "wait 0.1");
+			Assert.True(Vector2.Distance(new Vector2(0, -10), Obj("Meteorito").transform.position) < 0.5f);
 		}
 	}
 
@@ -83,6 +85,11 @@ public class LevelTests
 			w.Do("touch ShieldOvni MeteoritoFollow", "wait 0.05");
 			Assert.True(Rb("MeteoritoFollow").velocity.y < -1);
 			Assert.True(Obj("ShieldOvni").transform.localScale.x > 1);
+			PlayerPrefs.SetInt("Deaths", 3);
+			w.Do("click _GameManager RestartLevel", "wait 1", "touch Shield SpikesLeft", "part Shield SpikesLeft", "wait 0.3", "touch Shield SpikesLeft", "part Shield SpikesLeft", "wait 3.5");
+			x = Obj("SpikesLeft").transform.position.x;
+			w.Do("wait 0.2");
+			Assert.NotEqual(x, Obj("SpikesLeft").transform.position.x);
 		}
 	}
 
@@ -167,6 +174,8 @@ public class LevelTests
 			w.In("0109").Do("stick 1 0", "key JoystickButton0");
 			Assert.True(Rb("RobotMove").velocity.x > 0);
 			Assert.True(Active("MoveLlama"));
+			w.Do("stick 0 0", "key JoystickButton0");
+			Assert.False(float.IsNaN(Rb("RobotMove").velocity.x));
 		}
 	}
 
@@ -196,6 +205,10 @@ public class LevelTests
 			w.In("0221").Do("touch Player FinalBoss2", "part Player FinalBoss2", "wait 1");
 			Assert.True(Active("Fase2"));
 			Assert.False(Rb("Tooth1").isKinematic);
+			float speed = Rb("BossMeteor").velocity.magnitude;
+			Obj("BossMeteor").GetComponent<FinalBossRound2MeteoritoAI>().Tocado();
+			w.Do("wait 1");
+			Assert.Equal(speed, Rb("BossMeteor").velocity.magnitude, 1);
 			w.Do("touch RightArm miniRobot", "touch Player BossMeteor", "part Player BossMeteor");
 			Assert.False(Obj("miniRobot").GetComponent<miniRobot>().connected);
 			for (int i = 1; i <= 8; i++) w.Do("touch MiniOvni BossMeteor", "part MiniOvni BossMeteor", "wait 1");
