@@ -18,7 +18,7 @@ public class FinalBossControl : MonoBehaviour {
     public GameObject goMiniAlienAttack3;
 
     private int iContadorTiempo;
-    private float iIntervaloTiempo;
+    private float fIntervaloTiempo;
     private int iIntervaloAccion;
     private bool bGirar;
     private int iFase;
@@ -39,7 +39,7 @@ public class FinalBossControl : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // The first tick fires one second after start. The first action comes on tick 3.
-        iIntervaloTiempo = Time.time + 1.0f;
+        fIntervaloTiempo = Time.time + 1.0f;
         iContadorTiempo = 0;
         iIntervaloAccion = iContadorTiempo + 3;
         iFase = 1;
@@ -51,12 +51,12 @@ public class FinalBossControl : MonoBehaviour {
 
         if (GameManager.bGame)
         {
-            if (Time.time > iIntervaloTiempo)
+            if (Time.time > fIntervaloTiempo)
             {
                 // Steps the deadline by one second rather than resetting it to Time.time plus one,
                 // so ticks stay on whole seconds. After a pause, the missed ticks are caught up
                 // one per frame.
-                iIntervaloTiempo++;
+                fIntervaloTiempo++;
                 iContadorTiempo++;
                 Acciones();
             }

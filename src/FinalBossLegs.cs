@@ -9,18 +9,18 @@ public class FinalBossLegs : MonoBehaviour {
     /// Static flag shared by teleporters and the boss; while true, the legs stop turning toward the
     /// player.
     /// </summary>
-    public static bool fDelayLegs;
+    public static bool bDelayLegs;
 
 	void Start() {
 
         tRobot = GameObject.FindWithTag("Player").transform;
         tTransform = transform;
 
-        fDelayLegs = false;
+        bDelayLegs = false;
 	}
 	
 	void Update() {
-        if (fDelayLegs==false)
+        if (bDelayLegs==false)
         {
             Vector3 dir = tRobot.position - tTransform.position;
             float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;

@@ -13,7 +13,7 @@ public class FinalBossRound2Control : MonoBehaviour {
     public AudioClip acMenuMusic;
 
     int iFase,iContadorTiempo;
-    float iIntervaloTiempo;
+    float fIntervaloTiempo;
     int iIntervaloAccion;
 
     
@@ -26,7 +26,7 @@ public class FinalBossRound2Control : MonoBehaviour {
 
     Vector2 v2Speed;
 
-    bool fTocado;
+    bool bTocado;
 
     public AddTurbo sTurbo;
 
@@ -45,7 +45,7 @@ public class FinalBossRound2Control : MonoBehaviour {
         rbFisica = GetComponent<Rigidbody2D>();
 
         // Acciones runs once per second of play; iContadorTiempo counts those ticks.
-        iIntervaloTiempo = Time.time + 1;
+        fIntervaloTiempo = Time.time + 1;
         iContadorTiempo = 0;
         iIntervaloAccion = iContadorTiempo + 3;
         iFase = 1;
@@ -54,7 +54,7 @@ public class FinalBossRound2Control : MonoBehaviour {
 
         v2Speed = new Vector2(0, 125);
 
-        fTocado = false;
+        bTocado = false;
 
         MiniAliensDestruidos = 0;
 
@@ -63,9 +63,9 @@ public class FinalBossRound2Control : MonoBehaviour {
 	void Update () {
 	if (GameManager.bGame)
         {
-            if (Time.time > iIntervaloTiempo)
+            if (Time.time > fIntervaloTiempo)
             {
-                iIntervaloTiempo++; iContadorTiempo++;
+                fIntervaloTiempo++; iContadorTiempo++;
                 Acciones();
             }
         }
@@ -79,7 +79,7 @@ public class FinalBossRound2Control : MonoBehaviour {
         {
             switch (iFase)
             {
-                case 2:   if (FinalBossLegs.fDelayLegs==false) {Escupir();}  iIntervaloAccion = iContadorTiempo + 4;                  break;
+                case 2:   if (FinalBossLegs.bDelayLegs==false) {Escupir();}  iIntervaloAccion = iContadorTiempo + 4;                  break;
             }
         }
     }
@@ -88,8 +88,8 @@ public class FinalBossRound2Control : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        // fTocado ignores further hits until GoToPos ends, so one touch advances only one phase.
-        if (coll.tag=="Player" && fTocado==false)
+        // bTocado ignores further hits until GoToPos ends, so one touch advances only one phase.
+        if (coll.tag=="Player" && bTocado==false)
         {
             switch (iFase)
             {
@@ -105,7 +105,7 @@ public class FinalBossRound2Control : MonoBehaviour {
                     goFase2.SetActive(true);
                     StartCoroutine(DelayPlayer(coll.attachedRigidbody));
                     sLegsGiran.enabled = false;
-                    fTocado = true;
+                    bTocado = true;
 
                     gotooth1.isKinematic = false;
                     gotooth1.AddForce(new Vector2(50, 75));
@@ -126,7 +126,7 @@ public class FinalBossRound2Control : MonoBehaviour {
                     goFase3.SetActive(true);
                     StartCoroutine(AbrirBoca());
                     sTurbo.fForce = 3;
-                    fTocado = true;
+                    bTocado = true;
 
 
 
@@ -202,7 +202,7 @@ public class FinalBossRound2Control : MonoBehaviour {
         }
         yield return null;
 
-        fTocado = false;
+        bTocado = false;
 
     }
 
@@ -331,7 +331,7 @@ public class FinalBossRound2Control : MonoBehaviour {
         goLaser.SetActive(false);
         goLaser2.SetActive(false);
         // Stops the legs tracking the player before turning them 180 degrees in steps of 2.
-        FinalBossLegs.fDelayLegs=true;
+        FinalBossLegs.bDelayLegs=true;
         StartCoroutine(GirarPiernas());
     }
 

@@ -45,7 +45,7 @@ public class FinalBossRound2TeleportAI : MonoBehaviour {
         }
         if (gameObject.name == "Teleporter_A" || gameObject.name == "Teleporter_B")
         {
-            FinalBossLegs.fDelayLegs = true;
+            FinalBossLegs.bDelayLegs = true;
             // Legs stop tracking for 0.8 s while the player teleports.
             StartCoroutine(Espera());
         }
@@ -54,6 +54,6 @@ public class FinalBossRound2TeleportAI : MonoBehaviour {
     IEnumerator Espera()
     {
         yield return new WaitForSeconds(0.8f);
-        FinalBossLegs.fDelayLegs = false;
+        FinalBossLegs.bDelayLegs = false;
     }
 }

@@ -23,7 +23,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 	/// is set.
 	/// </summary>
 	public int iContadorTiempo;
-	private float iIntervaloTiempo;
+	private float fIntervaloTiempo;
 	/// <summary>
 	/// Second at which Acciones next acts; it fires only on an exact match with iContadorTiempo, so
 	/// a value already passed never fires.
@@ -37,7 +37,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 	private Rigidbody2D rbFisica;              
 
 	public static bool bEscupir;
-	private bool fTocado;
+	private bool bTocado;
 
 	public Transform goTop;
 	public Transform goBottom;
@@ -46,7 +46,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 	public Rigidbody2D gotooth2;
 	public Rigidbody2D gotooth3;
 
-	public static bool fFollow;
+	public static bool bFollow;
 	public float fSpeed;
 	private float fFactor;
 	
@@ -91,18 +91,18 @@ public class FinalBossRound3Control : MonoBehaviour {
 
 		rbFisica = GetComponent<Rigidbody2D>();
 
-		// Scheduling is in one-second steps: iIntervaloTiempo advances by 1 per tick, so a late
+		// Scheduling is in one-second steps: fIntervaloTiempo advances by 1 per tick, so a late
 		// frame catches up one tick per frame, not all at once.
-		iIntervaloTiempo = Time.time + 1;
+		fIntervaloTiempo = Time.time + 1;
 		iContadorTiempo = 0;
 		// First action comes seven ticks after Start.
 		iIntervaloAccion = iContadorTiempo + 7;
 
 		iFase = 1;
 
-		fTocado = false;
+		bTocado = false;
 
-		fFollow = false;
+		bFollow = false;
 
 		bWait = false;
 
@@ -116,9 +116,9 @@ public class FinalBossRound3Control : MonoBehaviour {
 
 		if(GameManager.bGame)
 		{
-			if(Time.time > iIntervaloTiempo)
+			if(Time.time > fIntervaloTiempo)
 			{
-				iIntervaloTiempo++;
+				fIntervaloTiempo++;
 				iContadorTiempo++;
 				Acciones();				
 			}
@@ -128,7 +128,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 	void FixedUpdate() {
 
 
-		if(fFollow)
+		if(bFollow)
 		{
 			// Dividing by distance normalises the step, so the boss moves fSpeed units per second
 			// whatever the gap; a distance of zero gives an infinite factor.
@@ -160,7 +160,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 				case 2:
 
 					// Stage 2 only pushes its action time forward by two ticks; the chasing itself
-					// is driven by fFollow.
+					// is driven by bFollow.
 					iIntervaloAccion = iContadorTiempo + 2;
 
 					break;
@@ -183,9 +183,9 @@ public class FinalBossRound3Control : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D coll)
 	{
 
-		// fTocado blocks repeat hits until ShieldAgain clears it; stage 3 never sets it because
+		// bTocado blocks repeat hits until ShieldAgain clears it; stage 3 never sets it because
 		// the boss dies.
-		if(coll.tag == "Player" && !fTocado)
+		if(coll.tag == "Player" && !bTocado)
 		{
 
 			switch(iFase)
@@ -197,7 +197,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 				AudioManager.play("BossGolpe");
 				ScreenShake.Instance.Shake();
 
-				fTocado = true;			
+				bTocado = true;			
 
 				StartCoroutine(MoverBoss());
 
@@ -227,7 +227,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 				AudioManager.play("BossGolpe");
 				ScreenShake.Instance.Shake();
 
-				fTocado = true;
+				bTocado = true;
 				
 				PlayArea.Refresh();
 
@@ -337,15 +337,15 @@ public class FinalBossRound3Control : MonoBehaviour {
 			tFase2Teleporter.GetComponent<BoxCollider2D>().enabled = false;
 			SpriteRenderer sprTeleport = tFase2Teleporter.GetComponent<SpriteRenderer>();
 			
-			float iR = 0;
+			float fAlpha = 0;
 			
 			// Fades the teleporter in by 0.005 per 0.01 s wait, about 200 steps; its collider
 			// stays off until the fade ends.
-			while(iR < 1)
+			while(fAlpha < 1)
 			{
-				sprTeleport.color = new Color(1,1,1,iR);
+				sprTeleport.color = new Color(1,1,1,fAlpha);
 				yield return new WaitForSeconds(0.01f);
-				iR += 0.005f;
+				fAlpha += 0.005f;
 			}
 			
 			tFase2Teleporter.GetComponent<BoxCollider2D>().enabled = true;
@@ -361,13 +361,13 @@ public class FinalBossRound3Control : MonoBehaviour {
 			tFase3Teleporter.GetComponent<BoxCollider2D>().enabled = false;
 			SpriteRenderer sprTeleport = tFase3Teleporter.GetComponent<SpriteRenderer>();
 			
-			float iR = 0;
+			float fAlpha = 0;
 			
-			while(iR < 1)
+			while(fAlpha < 1)
 			{
-				sprTeleport.color = new Color(1,1,1,iR);
+				sprTeleport.color = new Color(1,1,1,fAlpha);
 				yield return new WaitForSeconds(0.01f);
-				iR += 0.005f;
+				fAlpha += 0.005f;
 			}
 
 			tFase3Teleporter.GetComponent<BoxCollider2D>().enabled = true;
@@ -468,7 +468,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 			
 			rbFisica.AddForce(v2Direccion,ForceMode2D.Impulse);
 			
-			fFollow = false;
+			bFollow = false;
 
 			StartCoroutine("ShieldAgain", 2);
 		}
@@ -536,7 +536,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 		goShield.GetComponent<CircleCollider2D>().enabled = true;
 		GetComponent<CircleCollider2D>().enabled = true;
 
-		fTocado = false;
+		bTocado = false;
 
 		if(iFase == 2)
 		{
@@ -551,7 +551,7 @@ public class FinalBossRound3Control : MonoBehaviour {
 			else
 			{
 
-				fFollow = true;
+				bFollow = true;
 
 			}
 		}
@@ -620,18 +620,18 @@ public class FinalBossRound3Control : MonoBehaviour {
 		goSword.SetActive(true);
 		goSword.transform.localPosition = new Vector3(0,29,0);
 
-		float iA = 0;
+		float fAlpha = 0;
 
-		while(iA < 1)
+		while(fAlpha < 1)
 		{
 			foreach(SpriteRenderer s in goSword.GetComponentsInChildren<SpriteRenderer>())
 			{
-				s.color = new Color(1,1,1,iA);
+				s.color = new Color(1,1,1,fAlpha);
 			}
 
 			yield return new WaitForSeconds(0.01f);
 
-			iA += 0.01f;
+			fAlpha += 0.01f;
 		}
 
 		goSword.GetComponent<BoxCollider2D>().enabled = true;
@@ -645,18 +645,18 @@ public class FinalBossRound3Control : MonoBehaviour {
 		yield return new WaitForSeconds(0.01f);
 		goSword.GetComponent<BoxCollider2D>().enabled = false;
 
-		float iA = 1;
+		float fAlpha = 1;
 		
-		while(iA > 0)
+		while(fAlpha > 0)
 		{
 			foreach(SpriteRenderer s in goSword.GetComponentsInChildren<SpriteRenderer>())
 			{
-				s.color = new Color(1,1,1,iA);
+				s.color = new Color(1,1,1,fAlpha);
 			}
 			
 			yield return new WaitForSeconds(0.01f);
 			
-			iA -= 0.01f;
+			fAlpha -= 0.01f;
 		}
 
 		AtractSword.SetActive(true);

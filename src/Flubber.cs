@@ -3,12 +3,12 @@ using System.Collections;
 
 public class Flubber : MonoBehaviour {
 
-	private Vector3 fEscalaFinal;
+	private Vector3 v3EscalaFinal;
 	private Vector3 escala;
 
 	void Start(){
 		escala = transform.localScale;
-		fEscalaFinal = escala + new Vector3(.3f,0,0);
+		v3EscalaFinal = escala + new Vector3(.3f,0,0);
 	}
 
 	/// <summary>
@@ -24,7 +24,7 @@ public class Flubber : MonoBehaviour {
 	}
 
 	IEnumerator FlubberEscala(){
-		transform.localScale = fEscalaFinal;
+		transform.localScale = v3EscalaFinal;
 		yield return new WaitForSeconds(.2f);
 		transform.localScale = escala;
 	}

@@ -12,12 +12,12 @@ public class MeteoritoFollow : MonoBehaviour {
     private Rigidbody2D rbRobot;
     private Vector2 v2Direccion;
 
-    private bool fFollow;
-    private  float iMass;
+    private bool bFollow;
+    private  float fMass;
     void OnEnable()
     {
         rbFisica = GetComponent<Rigidbody2D>();
-        iMass = 1.0f;
+        fMass = 1.0f;
         RobotPowerUps.RobotBigPower += isBig;
         RobotPowerUps.RobotDefaultPower += isSmall;
     }
@@ -34,7 +34,7 @@ public class MeteoritoFollow : MonoBehaviour {
     }
     void isSmall()
     {
-        rbFisica.mass = iMass;
+        rbFisica.mass = fMass;
     }
 
     void Start () {
@@ -43,17 +43,17 @@ public class MeteoritoFollow : MonoBehaviour {
         if (GetComponent<Renderer>().isVisible)
         {
             rbFisica.isKinematic = false;
-            fFollow = true;
+            bFollow = true;
         }
         else
         {
             rbFisica.isKinematic = true;
-            fFollow = false;
+            bFollow = false;
         }
     }
     void FixedUpdate()
     {
-        if (fFollow)
+        if (bFollow)
         {
             // Moves fSpeed units per second toward the robot. For example, at distance 4 and speed
             // 2, factor 0.5 moves it half the vector per second. If both are at the same spot,
@@ -66,13 +66,13 @@ public class MeteoritoFollow : MonoBehaviour {
     void OnBecameInvisible()
     {
         rbFisica.isKinematic = true;
-        fFollow = false;
+        bFollow = false;
         StopCoroutine("VolverASeguir");
     }
     void OnBecameVisible()
     {
         rbFisica.isKinematic = false;
-        fFollow = true;
+        bFollow = true;
     }
     void OnCollisionStay2D(Collision2D col)
     {
@@ -94,7 +94,7 @@ public class MeteoritoFollow : MonoBehaviour {
     /// </summary>
     void DejarDeSeguir()
     {
-        fFollow = false;
+        bFollow = false;
         StopCoroutine("VolverASeguir");
         StartCoroutine("VolverASeguir");
     }
@@ -102,17 +102,17 @@ public class MeteoritoFollow : MonoBehaviour {
     {
         if (col.gameObject.name == "MeteoritoPlus" && !Robot.bRobotBig)
         {
-            rbFisica.mass = iMass;
+            rbFisica.mass = fMass;
         }
         if (col.transform.tag == "PipeMove" && !Robot.bRobotBig)
         {
-            rbFisica.mass = iMass;
+            rbFisica.mass = fMass;
         }
     }
 
     IEnumerator VolverASeguir()
     {
         yield return new WaitForSeconds(1.0f);
-        fFollow = true;
+        bFollow = true;
     }
 }

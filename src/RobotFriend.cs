@@ -18,7 +18,7 @@ public class RobotFriend : MonoBehaviour
     public GameObject goLlama;
     public RobotArm sRightArm, sLeftArm;
     public BoxCollider2D bcRightArm, bcLeftArm;
-    private bool bTeleportable, fActivado;
+    private bool bTeleportable, bActivado;
 
     #endregion
 
@@ -33,14 +33,14 @@ public class RobotFriend : MonoBehaviour
     private void Start()
     {
         bTeleportable = true;
-        fActivado = false;        
+        bActivado = false;        
     }
 
     private void Update()
     {
         // Clicks count only while a game runs, the player is neither paused nor in its short
         // post-pickup delay, and this companion has been activated.
-        if (Input.GetMouseButtonDown(0) && GameManager.bGame && !Robot.paused && !Robot.delay && fActivado)
+        if (Input.GetMouseButtonDown(0) && GameManager.bGame && !Robot.paused && !Robot.delay && bActivado)
         {
             // z = 10 sets how far in front of the camera the screen point is projected, so the
             // click lands on the gameplay plane.
@@ -140,10 +140,10 @@ public class RobotFriend : MonoBehaviour
     /// </summary>
     private void Activar()
     {
-        if (!fActivado)
+        if (!bActivado)
         {
             AudioPickUps.play("Activar_Friend");
-            fActivado = true;
+            bActivado = true;
             bcRightArm.enabled = true;
             bcLeftArm.enabled = true;            
             Empujon();

@@ -38,7 +38,7 @@ public class finalbossround3telepor : MonoBehaviour {
 				bFirst = false;
 
 				// Teleporter A starts the stage 2 chase and removes the meteorite.
-				FinalBossRound3Control.fFollow = true;
+				FinalBossRound3Control.bFollow = true;
 
 				Destroy(goMeteorito);
 
