@@ -37,11 +37,10 @@ public class Admobs : MonoBehaviour
             bannerView = new BannerView(appId, AdSize.Banner, AdPosition.Top);
 
             // Create an empty ad request.
-            var request = new AdRequest.Builder();
-            AdRequest a = request.Build();
+            AdRequest request = new AdRequest.Builder().Build();
 
             // Load the banner with the request.
-            bannerView.LoadAd(a);
+            bannerView.LoadAd(request);
 		
 	        // Ocultamos el banner
 	        bannerView.Hide();

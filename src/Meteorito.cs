@@ -20,16 +20,13 @@ public class Meteorito : MonoBehaviour {
     /// </summary>
     public void Volver()
     {
-        
-        int IRef = Random.Range(0, 4);
-
         if (cCamara != null)
         {
             // The screen corner in world units at depth 10, plus one unit of margin. If cCamara is
             // null, the last value is reused, or zero before the first call.
             v3Pantalla = cCamara.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 10)) + new Vector3(1, 1, 0);
         }
-        switch (IRef)
+        switch (Random.Range(0, 4))
         {
             case 0:
                 v2PuntoA = new Vector2(v3Pantalla.x * -1, Random.Range(v3Pantalla.y - fAltura, v3Pantalla.y));

@@ -21,7 +21,7 @@ public class MeteoritoDebris : MonoBehaviour {
 
             fTimeDebris = Time.time + 1f;
 
-            GameObject go = (GameObject)Instantiate(goDebris, PosFinal, Quaternion.identity);
+            GameObject go = Instantiate(goDebris, PosFinal, Quaternion.identity);
 
             // Debris gets the collision's relative velocity so it flies off with the impact.
             go.GetComponent<Debris> ().Initiate (col.relativeVelocity, spSprite);

@@ -16,7 +16,7 @@ public class PoolObjetos : MonoBehaviour {
 		
 		for (int i = 0; i < goTabla.Length; i++) {
 			// Instances spawn at the top edge, so PlayArea's Awake must have set Top already.
-			goTabla[i] = Instantiate(goObjeto, new Vector3(0, PlayArea.Top), Quaternion.identity) as GameObject;
+			goTabla[i] = Instantiate(goObjeto, new Vector3(0, PlayArea.Top), Quaternion.identity);
 		}
 	
 	}

@@ -297,8 +297,7 @@ public class Robot : MonoBehaviour {
     {
         // Random.Range with int arguments excludes the maximum, so this picks 0 or 1 with equal
         // chance.
-        int rr = Random.Range(0, 2);
-        switch (rr)
+        switch (Random.Range(0, 2))
         {
             case 0:
                 AudioManager.play("Meteorito1");

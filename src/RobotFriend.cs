@@ -44,7 +44,7 @@ public class RobotFriend : MonoBehaviour
         {
             // z = 10 sets how far in front of the camera the screen point is projected, so the
             // click lands on the gameplay plane.
-            v2PosicionMouse = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
+            v2PosicionMouse = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
             fDistancia = Vector2.Distance(rbFisica.position, v2PosicionMouse);
             // The impulse below is (target - position) * fFuerza / distance, so its size is always
             // fFuerza whatever the distance; e.g. fFuerza 10 at distance 5 scales a length-5
@@ -54,7 +54,7 @@ public class RobotFriend : MonoBehaviour
             // previous momentum.
             rbFisica.velocity /= 2;
             rbFisica.AddForce((v2PosicionMouse - rbFisica.position) * fFactor, ForceMode2D.Impulse);
-            Vector2 Direction1 = v2PosicionMouse - (Vector2)rbFisica.position;
+            Vector2 Direction1 = v2PosicionMouse - rbFisica.position;
             float fAngle = Mathf.Atan2(Direction1.y, Direction1.x) * Mathf.Rad2Deg;
             // The -270 offset turns the Atan2 angle, measured from +X, into the flame sprite's
             // rest orientation.

@@ -36,7 +36,7 @@ public class RobotMove : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0) && GameManager.bGame && !Robot.paused && !Robot.delay  && !EventSystem.current.IsPointerOverGameObject())
         {
 
-            v2PosicionMouse = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            v2PosicionMouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
             fDistancia = Vector2.Distance(rbFisica.position, v2PosicionMouse);
             // Force is divided by distance and then multiplied by the offset, so the impulse stays

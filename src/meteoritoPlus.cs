@@ -42,8 +42,7 @@ public class meteoritoPlus : MonoBehaviour {
             else if (coll.gameObject.tag == "Player" && !bChangeSprite)
             {
                 // The int overload of Range excludes the upper bound, so this gives 0, 1 or 2.
-                int fRand = Random.Range(0, 3);
-                switch (fRand)
+                switch (Random.Range(0, 3))
                 {
                     case 0:
                         gameObject.GetComponent<SpriteRenderer>().sprite = spMeteoritoPlusCrash;
