@@ -27,14 +27,14 @@ public class Admobs : MonoBehaviour
             bBannerView = false;
 
             #if UNITY_ANDROID
-	        string appId = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
+	        string adUnitId = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
             #else
-	            string appId = "unexpected_platform";
+	            string adUnitId = "unexpected_platform";
             #endif
         
 
             // Create a 320x50 banner at the top of the screen.
-            bannerView = new BannerView(appId, AdSize.Banner, AdPosition.Top);
+            bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 
             // Create an empty ad request.
             AdRequest request = new AdRequest.Builder().Build();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class PlayArea : MonoBehaviour
 {
@@ -10,8 +9,6 @@ public class PlayArea : MonoBehaviour
 
     public static Transform tTransformTop;
     public static Transform tTransformBottom;
-
-	static Dictionary<string, int> pw;
 
     void Awake()
     {

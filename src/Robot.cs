@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Player robot: tap thrust, pickups, hazard handling, the death animations and teleport. Instancia
@@ -31,8 +30,6 @@ public class Robot : MonoBehaviour {
     bool bTeleportable;
     AudioSource asAudio;
     public static bool paused=false;
-
-    private static Dictionary<string, int> im;
 
     void Awake()
     {

@@ -54,8 +54,8 @@ public class RobotFriend : MonoBehaviour
             // previous momentum.
             rbFisica.velocity /= 2;
             rbFisica.AddForce((v2PosicionMouse - rbFisica.position) * fFactor, ForceMode2D.Impulse);
-            Vector2 Direction1 = v2PosicionMouse - rbFisica.position;
-            float fAngle = Mathf.Atan2(Direction1.y, Direction1.x) * Mathf.Rad2Deg;
+            Vector2 v2Direccion = v2PosicionMouse - rbFisica.position;
+            float fAngle = Mathf.Atan2(v2Direccion.y, v2Direccion.x) * Mathf.Rad2Deg;
             // The -270 offset turns the Atan2 angle, measured from +X, into the flame sprite's
             // rest orientation.
             goLlama.transform.rotation = Quaternion.AngleAxis((fAngle - 270f), Vector3.forward);

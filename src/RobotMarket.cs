@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class RobotMarket : MonoBehaviour {
 
@@ -12,9 +11,6 @@ public class RobotMarket : MonoBehaviour {
 	public Sprite[] ArraySpHat;
 	public Sprite[] ArraySpFace;
 	public Sprite[] ArraySpEyes;
-
-    static Dictionary<string, int> px;
-    static Dictionary<string, int> py;
 
 
 

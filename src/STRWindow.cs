@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Soomla; 
 using Soomla.Store; 
 using UnityEngine.UI;
@@ -10,8 +9,6 @@ using UnityEngine.UI;
 /// </summary>
 public class STRWindow : MonoBehaviour
 {	int iTotalCoins;
-
-	static Dictionary<string, int> pz;
 
 	//Creo un singleton
 	private static STRWindow instance = null;

@@ -31,9 +31,9 @@ public class ScreenShake : MonoBehaviour {
     {
         // Offset lies uniformly in [-shakeAmt, shakeAmt], here between -0.04 and 0.04.
         float quakeAmt = Random.value * shakeAmt * 2 - shakeAmt;
-        Vector3 pp = tTransform.position;
-        pp.x += quakeAmt;
-        tTransform.position = pp;
+        Vector3 v3Posicion = tTransform.position;
+        v3Posicion.x += quakeAmt;
+        tTransform.position = v3Posicion;
     }
 
     void StopShaking()
